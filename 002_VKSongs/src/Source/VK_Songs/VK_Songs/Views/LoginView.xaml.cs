@@ -1,0 +1,48 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Windows.Controls;
+using VK_Songs.Properties;
+
+namespace VK_Songs.Views
+{
+    /// <summary>
+    /// Логика взаимодействия для LoginView.xaml
+    /// </summary>
+    public partial class LoginView : Page
+    {
+        public static bool VkExit { get; set; }
+
+        public LoginView()
+        {
+            InitializeComponent();
+
+            AuthorizationBrowser.IsWebBrowserContextMenuEnabled = false;
+            AuthorizationBrowser.ScriptErrorsSuppressed = true;
+            AuthorizationBrowser.ScrollBarsEnabled = false;
+            AuthorizationBrowser.DocumentCompleted += AuthorizationBrowser_DocumentCompleted;
+
+            AuthorizationBrowser.Navigate("https://oauth.vk.com/authorize?client_id=YOUR_APP_ID&scope=audio,status,wall,friends,groups&redirect_uri=https://oauth.vk.com/blank.html&display=popup&v=5.21&response_type=token");
+        }
+
+        private void AuthorizationBrowser_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e)
+        {
+
+            if (AuthorizationBrowser.Url.ToString().IndexOf("https://oauth.vk.com/blank.html") == 0)
+            {
+                Settings.Default.UserID = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=user_id=)\d+").ToString();
+                Settings.Default.AccessToken = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+").ToString();
+                string seconds = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=expires_in=)\d+").ToString();
+                Settings.Default.ExpiresIN = AddSecondsInDate(seconds);
+                Settings.Default.AuthorizationNeed = false;
+                MainWindow.NavigationFrame.GoBack();
+            }
+        }
+
+        private DateTime AddSecondsInDate(string seconds)
+        {
+            DateTime date = DateTime.Now;
+            DateTime tempDate = date.AddSeconds(Convert.ToDouble(seconds));
+            return tempDate;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace VK_Songs.VKAPI {
+    public class FriendsList {
+        public string Id { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Photo { get; set; }
+        public string UserId { get; set; }
+        public string Deactivated { get; set; }
+    }
+}
