@@ -15,7 +15,7 @@ namespace VK_Songs.Services
             var handler = new Action(() =>
             {
                 ErrorView view = new ErrorView(Message);
-                view.Owner = MainWindow.instance;
+                view.Owner = MainWindow.Instance;
                 view.ShowDialog();
             });
 
@@ -28,8 +28,8 @@ namespace VK_Songs.Services
             {
                 Counter.ReportError("Ошибка в приложении.", exc);
             }
-            ViewModelLocator.Main.IsError = true;
-            ViewModelLocator.Main.IsErrorMessage = Message;
+            ViewModelLocator.MusicViewModel.InformationMessageVisible = true;
+            ViewModelLocator.MusicViewModel.InformationMessage = Message;
         }
     }
 }

@@ -27,11 +27,15 @@ namespace VK_Songs
             }
 
             YandexMetrica.Start(0u); // Metrica app id placeholder
+
+            VKAPI.UserData.Load();
+            VKAPI.Method.Stats.TrackVisitor();
         }
 
         private void Application_Exit(object sender, ExitEventArgs e)
         {
             YandexMetrica.ReportExit();
+            VK_Songs.Properties.Settings.Default.Save();
         }
 
         public void InitializeTrayIcon()

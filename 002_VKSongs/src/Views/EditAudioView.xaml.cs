@@ -10,7 +10,7 @@ namespace VK_Songs.Views
     /// </summary>
     public partial class EditAudioView : UserControl
     {
-        public EditAudioView(Audio audio)
+        public EditAudioView(VKAPI.Model.Audio audio)
         {
             InitializeComponent();
 

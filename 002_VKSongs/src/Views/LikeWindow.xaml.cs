@@ -36,7 +36,7 @@ namespace VK_Songs.Views
             if (likeResult)
             {
                 MessageWindow message = new MessageWindow(Properties.Resources.LikePostSuccess, MessageWindow.MessageWindowButtons.OK);
-                message.Owner = MainWindow.instance;
+                message.Owner = MainWindow.Instance;
                 message.ShowDialog();
             }
 
@@ -52,7 +52,7 @@ namespace VK_Songs.Views
 
         private void AddDate()
         {
-            Properties.Settings.Default.ShowLikeWindowDate = DateTime.Now.AddDays(14);
+            Properties.Settings.Default.ShowLikeDialogDate = DateTime.Now.AddDays(14);
             Properties.Settings.Default.Save();
         }
 

@@ -19,7 +19,6 @@ namespace Updater.ViewModel
 {
     public class MainViewModel : ViewModelBase
     {
-        const string checkUrl = "http://updates.example/update/update.xml";
         const string updArchiveName = @"\updates.zip";
 
         static int closeVKSongsCount;
@@ -78,7 +77,7 @@ namespace Updater.ViewModel
 
             try
             {
-                HttpWebRequest changeLogRequest = (HttpWebRequest)HttpWebRequest.Create(checkUrl);
+                HttpWebRequest changeLogRequest = (HttpWebRequest)HttpWebRequest.Create(Settings.Default.CheckUrl);
                 changeLogRequest.UserAgent = "VK Songs 2.5 Updater";
 
                 HttpWebResponse changeLogResponse = (HttpWebResponse)changeLogRequest.GetResponse();

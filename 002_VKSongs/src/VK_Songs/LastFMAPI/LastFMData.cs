@@ -22,7 +22,7 @@ namespace VK_Songs.LastFMAPI
         {
             get
             {
-                return "http://ws.audioscrobbler.com/2.0/?method=";
+                return Properties.Settings.Default.LastFmMethodUrl;
             }
         }
 

@@ -8,7 +8,7 @@ namespace VK_Songs.VKAPI {
         public static string UserPhotoUrl { get; set; }
         public static void Load() {
             // Заргужаем ключ из памяти приложения.
-            AccessToken = Properties.Settings.Default.VKAccessToken;
+            AccessToken = Properties.Settings.Default.AccessToken;
             UserId = Properties.Settings.Default.UserID;
             }
     }

@@ -7,7 +7,7 @@ namespace VK_Songs.VKAPI
         public static string AccessToken { get; set; }
         public static string UserId { get; set; }
 
-        internal static string MethodUrl => "https://api.vk.com/method/";
+        internal static string MethodUrl => Properties.Settings.Default.VKMethodUrl;
 
         internal static string APIVersion => "5.27";
 

@@ -12,7 +12,7 @@ namespace VK_Songs.VKAPI {
                     DispatcherHelper.CheckBeginInvokeOnUI(
                         () => {
                             Authorization.NewAuthorization();
-                            ViewModelLocator.Main.NavigationUserAudioCommand.Execute(null);
+                            ViewModelLocator.MainViewModel.GoToMyAudioCommand.Execute(null);
                         }
                     );
                     break;

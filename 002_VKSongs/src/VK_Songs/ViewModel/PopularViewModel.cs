@@ -20,7 +20,7 @@ namespace VK_Songs.ViewModel
     {
         #region Fields
 
-        private List<Audio> _playList;
+        private List<VKAPI.Model.Audio> _playList;
         private bool _isLoading;
 
         #endregion
@@ -30,7 +30,7 @@ namespace VK_Songs.ViewModel
         /// <summary>
         /// Список аудиозаписей
         /// </summary>
-        public List<Audio> PlayList
+        public List<VKAPI.Model.Audio> PlayList
         {
             get { return _playList; }
             set { _playList = value; RaisePropertyChanged("PlayList"); }
@@ -55,7 +55,7 @@ namespace VK_Songs.ViewModel
         #region Commands
 
         public RelayCommand<string> SelectGenreCommand { get; private set; }
-        public RelayCommand<Audio> PlayAudioCommand { get; private set; }
+        public RelayCommand<VKAPI.Model.Audio> PlayAudioCommand { get; private set; }
 
         #endregion
 
@@ -79,7 +79,7 @@ namespace VK_Songs.ViewModel
                 {
                     LoadPopular(genre);
                 });
-            PlayAudioCommand = new RelayCommand<Audio>((Audio audio) => 
+            PlayAudioCommand = new RelayCommand<VKAPI.Model.Audio>((VKAPI.Model.Audio audio) => 
                 {
                     ViewModelLocator.PlayerService.PlayAudio(audio, PlayList.ToList());
                 });
@@ -93,7 +93,7 @@ namespace VK_Songs.ViewModel
             if (genre != null) genre = VKData.GetGenreKey(genre);
             try
             {
-                PlayList = await Audio.GetPopular(genre);
+                PlayList = await VKAPI.Method.Audio.GetPopular(genre);
             }
             catch (HttpRequestException)
             {

@@ -21,7 +21,7 @@ namespace VK_Songs.ViewModel
     {
         #region Fields
 
-        private List<Audio> _playList;
+        private List<VKAPI.Model.Audio> _playList;
         private bool _isLoading;
 
         #endregion
@@ -31,7 +31,7 @@ namespace VK_Songs.ViewModel
         /// <summary>
         /// Список аудиозаписей
         /// </summary>
-        public List<Audio> PlayList
+        public List<VKAPI.Model.Audio> PlayList
         {
             get { return _playList; }
             set { _playList = value; RaisePropertyChanged("PlayList"); }
@@ -50,7 +50,7 @@ namespace VK_Songs.ViewModel
 
         #region Commands
 
-        public RelayCommand<Audio> PlayAudioCommand { get; private set; }
+        public RelayCommand<VKAPI.Model.Audio> PlayAudioCommand { get; private set; }
 
         #endregion
 
@@ -70,7 +70,7 @@ namespace VK_Songs.ViewModel
 
         private void InitializeCommands()
         {
-           PlayAudioCommand = new RelayCommand<Audio>((Audio audio) => 
+           PlayAudioCommand = new RelayCommand<VKAPI.Model.Audio>((VKAPI.Model.Audio audio) => 
                {
                    ViewModelLocator.PlayerService.PlayAudio(audio, PlayList.ToList());
                });
@@ -83,7 +83,7 @@ namespace VK_Songs.ViewModel
             PlayList = null;
             try
             {
-                PlayList = await Audio.GetRecommendations(Settings.Default.UserID);
+                PlayList = await VKAPI.Method.Audio.GetRecommendations(Settings.Default.UserID);
             }
             catch (HttpRequestException)
             {

@@ -21,7 +21,7 @@ namespace VK_Songs.ViewModel
     {
         #region Fields
 
-        private List<Audio> _playList;
+        private List<VKAPI.Model.Audio> _playList;
         private bool _isLoading;
         private bool _informationMessageVisible;
         private string _informationMessage;
@@ -34,7 +34,7 @@ namespace VK_Songs.ViewModel
         /// <summary>
         /// Список аудиозаписей
         /// </summary>
-        public List<Audio> PlayList
+        public List<VKAPI.Model.Audio> PlayList
         {
             get { return _playList; }
             set { _playList = value; RaisePropertyChanged("PlayList"); }
@@ -80,7 +80,7 @@ namespace VK_Songs.ViewModel
 
         #region Commands
 
-        public RelayCommand<Audio> PlayAudioCommand { get; private set; }
+        public RelayCommand<VKAPI.Model.Audio> PlayAudioCommand { get; private set; }
 
         #endregion
 
@@ -100,7 +100,7 @@ namespace VK_Songs.ViewModel
 
         private void InitializeCommands()
         {
-           PlayAudioCommand = new RelayCommand<Audio>((Audio audio) => 
+           PlayAudioCommand = new RelayCommand<VKAPI.Model.Audio>((VKAPI.Model.Audio audio) => 
                {
                    ViewModelLocator.PlayerService.PlayAudio(audio, PlayList.ToList());
                });
@@ -112,7 +112,7 @@ namespace VK_Songs.ViewModel
             SearchQuery = string.Format((string)Application.Current.FindResource("SearchQuery"), query);
             IsLoading = true;
             try {
-                PlayList = await Audio.Search(query);
+                PlayList = await VKAPI.Method.Audio.Search(query);
             }
             catch (HttpRequestException)
             {

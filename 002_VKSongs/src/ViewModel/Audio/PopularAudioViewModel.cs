@@ -63,7 +63,7 @@ namespace VK_Songs.ViewModel.Audio
         {
             ShowGenresCommand = new RelayCommand(() =>
                 {
-                    ViewModelLocator.Main.IsError = false;
+                    ViewModelLocator.MusicViewModel.InformationMessageVisible = false;
                     ShowGenres = true;
                 });
             SelectGenreCommand = new RelayCommand<string>((genre) =>

@@ -33,8 +33,8 @@ namespace VK_Songs.ViewModel.Audio
 
         public void StartSearch(string query)
         {
-            ViewModelLocator.Main.IsMyAudio = false;
-            ViewModelLocator.Main.IsError = false;
+            ViewModelLocator.MusicViewModel.IsMyAudio = false;
+            ViewModelLocator.MusicViewModel.InformationMessageVisible = false;
             SearchQuery = String.Format(Resources.SearchQuery, query);
 
             VKAPI.Audio audio = new VKAPI.Audio();

@@ -43,7 +43,7 @@ namespace VK_Songs.Views.Settings
             if (likeResult)
             {
                 MessageWindow message = new MessageWindow(Properties.Resources.LikePostSuccess, MessageWindow.MessageWindowButtons.OK);
-                message.Owner = MainWindow.instance;
+                message.Owner = MainWindow.Instance;
                 message.ShowDialog();
             }
         }

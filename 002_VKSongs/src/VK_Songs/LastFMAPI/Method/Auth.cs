@@ -35,7 +35,7 @@ namespace VK_Songs.LastFMAPI.Method
                 var content = new FormUrlEncodedContent(values);
                 HttpClient client = new HttpClient();
 
-                var response = await client.PostAsync("https://ws.audioscrobbler.com/2.0/?method=auth.getmobilesession", content);
+                var response = await client.PostAsync(LastFMData.MethodUrl + "auth.getmobilesession", content);
                 response.EnsureSuccessStatusCode();
                 string strResponse = await response.Content.ReadAsStringAsync();
 

@@ -20,7 +20,7 @@ namespace VK_Songs.VKAPI.Method
         /// </summary>
         /// <param name="userId">ID пользователя или группы.</param>
 
-        public static async Task<List<Audio>> GetAudio(string userId)
+        public static async Task<List<Model.Audio>> GetAudio(string userId)
         {
             var uri = new Uri(VKData.MethodUrl + "wall.get.xml?owner_id="
                                    + userId

@@ -23,7 +23,7 @@ namespace VK_Songs.VKAPI.Model
 
             if (sec > 3599)
             {
-                duration = (sec / 3600).ToString("0") + ":" + ((sec % 3600) / 60).ToString("0") + ":" + ((sec % 3600) % 60).ToString("00");
+                duration = (sec / 3600).ToString("0") + ":" + ((sec % 3600) / 60).ToString("00") + ":" + ((sec % 3600) % 60).ToString("00");
             }
             else if (sec > 59)
             {

@@ -13,10 +13,10 @@ namespace VK_Songs.VKAPI
         /// </summary>
         /// <param name="responseString">Xml документ.</param>
         /// <returns>List<Audio>.</returns>
-        public static List<Audio> MusicResponceParser(string responseString)
+        public static List<Model.Audio> MusicResponceParser(string responseString)
         {
             XDocument doc = XDocument.Parse(responseString);
-            List<Audio> Audios = new List<Audio>();
+            List<Model.Audio> Audios = new List<Model.Audio>();
             
             foreach (XElement elem in doc.Root.Elements())
             {
@@ -28,7 +28,7 @@ namespace VK_Songs.VKAPI
                 {
                     if (childElem.Name.ToString() == "audio")
                     {
-                        Audio audio = new Audio();
+                        Model.Audio audio = new Model.Audio();
                         foreach (XElement audioElem in childElem.Elements())
                         {
                             switch (audioElem.Name.ToString())
@@ -79,10 +79,10 @@ namespace VK_Songs.VKAPI
         /// </summary>
         /// <param name="responseString">Xml документ.</param>
         /// <returns>List<Audio>.</returns>
-        public static List<Audio> WallOrNewsMusicResponceParser(string responseString)
+        public static List<Model.Audio> WallOrNewsMusicResponceParser(string responseString)
         {
             XDocument doc = XDocument.Parse(responseString);
-            List<Audio> Audios = new List<Audio>();
+            List<Model.Audio> Audios = new List<Model.Audio>();
 
             foreach (XElement elem in doc.Root.Elements())
             {
@@ -112,7 +112,7 @@ namespace VK_Songs.VKAPI
                                                     {
                                                         if (audioElem.Name == "audio")
                                                         {
-                                                            Audio audio = new Audio();
+                                                            Model.Audio audio = new Model.Audio();
                                                             foreach (XElement audioChildElem in audioElem.Elements())
                                                             {
                                                                 switch (audioChildElem.Name.ToString())
@@ -170,7 +170,7 @@ namespace VK_Songs.VKAPI
                                     {
                                         if (audioElem.Name == "audio")
                                         {
-                                            Audio audio = new Audio();
+                                            Model.Audio audio = new Model.Audio();
                                             foreach (XElement audioChildElem in audioElem.Elements())
                                             {
                                                 switch (audioChildElem.Name.ToString())
@@ -224,10 +224,10 @@ namespace VK_Songs.VKAPI
         /// </summary>
         /// <param name="responseString">Xml документ.</param>
         /// <returns>List<Audio>.</returns>
-        public static List<Audio> PopularResponceParse(string responseString)
+        public static List<Model.Audio> PopularResponceParse(string responseString)
         {
             XDocument doc = XDocument.Parse(responseString);
-            List<Audio> Audios = new List<Audio>();
+            List<Model.Audio> Audios = new List<Model.Audio>();
 
             foreach (XElement elem in doc.Root.Elements())
             {
@@ -235,7 +235,7 @@ namespace VK_Songs.VKAPI
                 {
                     VKError.Error(elem.Value);
                 }
-                Audio audio = new Audio();
+                Model.Audio audio = new Model.Audio();
                 foreach (XElement childElem in elem.Elements())
                 {
                     switch (childElem.Name.ToString())
@@ -280,10 +280,10 @@ namespace VK_Songs.VKAPI
         /// </summary>
         /// <param name="responseString">Xml документ.</param>
         /// <returns>List<Album>.</returns>
-        public static List<Album> AlbumsResponceParser(string responseString)
+        public static List<Model.Album> AlbumsResponceParser(string responseString)
         {
             XDocument doc = XDocument.Parse(responseString);
-            List<Album> Albums = new List<Album>();
+            List<Model.Album> Albums = new List<Model.Album>();
 
             foreach (XElement elem in doc.Root.Elements())
             {
@@ -295,7 +295,7 @@ namespace VK_Songs.VKAPI
                 {
                     if (childElem.Name == "album")
                     {
-                        Album album = new Album();
+                        Model.Album album = new Model.Album();
                         foreach (XElement albumElem in childElem.Elements())
                         {
                             switch (albumElem.Name.ToString())
@@ -428,10 +428,10 @@ namespace VK_Songs.VKAPI
         /// </summary>
         /// <param name="responseString">Xml документ.</param>
         /// <returns>List<Audio>.</returns>
-        public static List<Audio> FaveResponceParser(string responseString)
+        public static List<Model.Audio> FaveResponceParser(string responseString)
         {
             XDocument doc = XDocument.Parse(responseString);
-            List<Audio> Audios = new List<Audio>();
+            List<Model.Audio> Audios = new List<Model.Audio>();
             foreach (XElement elem in doc.Root.Elements())
             {
                 if (elem.Name == "error_code")
@@ -452,7 +452,7 @@ namespace VK_Songs.VKAPI
                                     {
                                         if (audioElem.Name == "audio")
                                         {
-                                            Audio audio = new Audio();
+                                            Model.Audio audio = new Model.Audio();
                                             foreach (XElement audioChildElem in audioElem.Elements())
                                             {
                                                 switch (audioChildElem.Name.ToString())

@@ -25,7 +25,7 @@ namespace VK_Songs.Views {
                 Properties.Settings.Default.UserID = (UserID.ToString());
                 // Парсим Access Token
                 Match accessToken = Regex.Match(VKAuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+");
-                Properties.Settings.Default.VKAccessToken = (accessToken.ToString());
+                Properties.Settings.Default.AccessToken = (accessToken.ToString());
                 // Парсим время действия ключа
                 Match expiresIN = Regex.Match(VKAuthorizationBrowser.Url.AbsoluteUri, @"(?<=expires_in=)\d+");
                 Properties.Settings.Default.ExpiresIN = AddSecondsInDate(expiresIN.ToString());

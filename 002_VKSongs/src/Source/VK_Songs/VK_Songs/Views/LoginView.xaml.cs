@@ -29,11 +29,11 @@ namespace VK_Songs.Views
 
             if (AuthorizationBrowser.Url.ToString().IndexOf("https://oauth.vk.com/blank.html") == 0)
             {
-                Settings.Default.UserID = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=user_id=)\d+").ToString();
-                Settings.Default.AccessToken = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+").ToString();
+                Properties.Settings.Default.UserID = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=user_id=)\d+").ToString();
+                Properties.Settings.Default.AccessToken = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+").ToString();
                 string seconds = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=expires_in=)\d+").ToString();
-                Settings.Default.ExpiresIN = AddSecondsInDate(seconds);
-                Settings.Default.AuthorizationNeed = false;
+                Properties.Settings.Default.ExpiresIN = AddSecondsInDate(seconds);
+                Properties.Settings.Default.AuthorizationNeed = false;
                 MainWindow.NavigationFrame.GoBack();
             }
         }

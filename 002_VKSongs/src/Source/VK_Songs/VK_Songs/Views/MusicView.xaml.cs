@@ -22,7 +22,7 @@ namespace VK_Songs.Views
             if (Authorization.CheckAuthorization() && firstLoaded)
             {
                 firstLoaded = false;
-                ViewModelLocator.MusicViewModel.NewUser(Settings.Default.UserID, MusicViewModel.Type.User);
+                ViewModelLocator.MusicViewModel.NewUser(Properties.Settings.Default.UserID, MusicViewModel.Type.User);
             }
         }
 

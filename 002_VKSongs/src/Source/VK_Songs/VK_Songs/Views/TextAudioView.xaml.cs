@@ -10,8 +10,8 @@ namespace VK_Songs.Views
     /// </summary>
     public partial class TextAudioView : UserControl
     {
-        Audio _audio;
-        public TextAudioView( Audio audio)
+        VKAPI.Model.Audio _audio;
+        public TextAudioView( VKAPI.Model.Audio audio)
         {
             InitializeComponent();
             _audio = audio;

@@ -55,7 +55,7 @@ namespace VK_Songs.VKAPI.Method
         public static async Task<List<VK_Songs.VKAPI.Model.Audio>> GetRecommendations(string userId)
         {
             string result = string.Empty;
-            Uri uri = new Uri(VKData.MethodUrl + "audio.getRecommendations.xml?" + userId + "&count=1000" + "&v=" + VKData.APIVersion + "&access_token=" + Settings.Default.AccessToken);
+            Uri uri = new Uri(VKData.MethodUrl + "audio.getRecommendations.xml?user_id=" + userId + "&count=1000" + "&v=" + VKData.APIVersion + "&access_token=" + Settings.Default.AccessToken);
             var http = new HttpClient();
             var response = await http.GetAsync(uri);
             response.EnsureSuccessStatusCode();
