@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Threading;
+using ICSharpCode.SharpZipLib.Zip;
+using Updater.Properties;
+using Updater.ViewModel;
+using Xunit;
+
+namespace VKSongs.Tests
+{
+    public class UpdaterTests
+    {
+        static StandInServer.Server Start(string updates)
+        {
+            var server = StandIn.Start(updates);
+            Settings.Default.CheckUrl = server.BaseUrl + "updates/update.xml";
+            ViewModelLocator.Main.IsMessageShow = false;
+            ViewModelLocator.Main.StartUpdate();
+            return server;
+        }
+
+        [Fact]
+        public void ArchiveWithWrongMd5IsNotUnpacked()
+        {
+            var archive = new MemoryStream();
+            using (var zip = new ZipOutputStream(archive))
+            {
+                zip.PutNextEntry(new ZipEntry("updater-test-marker.txt"));
+                zip.WriteByte(1);
+            }
+            byte[] bytes = archive.ToArray();
+            string downloaded = System.Windows.Forms.Application.StartupPath + @"\updates.zip";
+            File.Delete(downloaded);
+
+            using (Start("<updates md5='00000000000000000000000000000000'><archive name='updates.zip'>" + Convert.ToBase64String(bytes) + "</archive></updates>"))
+            {
+                for (int i = 0; i < 200 && !ViewModelLocator.Main.IsMessageShow; i++)
+                    Thread.Sleep(50);
+            }
+            Assert.True(ViewModelLocator.Main.IsMessageShow);
+            Assert.Equal(bytes, File.ReadAllBytes(downloaded));
+            Assert.False(File.Exists("updater-test-marker.txt"));
+        }
+
+        [Fact]
+        public void EmptyDownloadSaysNoUpdates()
+        {
+            Start("<updates download='' />").Dispose();
+
+            Assert.True(ViewModelLocator.Main.IsMessageShow);
+            Assert.Equal(Resources.UpdateNoUpdates, ViewModelLocator.Main.IsMessageText);
+        }
+    }
+}
