@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using VK_Songs.LastFMAPI.Method;
 using VK_Songs.Properties;
@@ -35,14 +36,16 @@ namespace VKSongs.Tests
         }
 
         [Fact]
-        public async Task ScrobbleReachesLastFm()
+        public void ScrobbleReachesLastFm()
         {
             using (var server = StandIn.Start(LastFm))
             {
                 Settings.Default.LastFmSessionKey = "session-ivan";
 
-                await Track.Scrobble("Queen", "Bohemian Rhapsody");
+                Track.Scrobble("Queen", "Bohemian Rhapsody");
 
+                for (int i = 0; i < 100 && server.Data.Scrobbles.Count == 0; i++)
+                    Thread.Sleep(50);
                 var scrobble = server.Data.Scrobbles.Single();
                 Assert.Equal(new[] { "ivan_fm", "Queen", "Bohemian Rhapsody" }, new[] { scrobble.User, scrobble.Artist, scrobble.Track });
             }

@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Command;
 using System.Collections.Generic;
 using VK_Songs.Helpers;
 using VK_Songs.VKAPI;
-using VK_Songs.VKAPI.Model;
 
 namespace VK_Songs.ViewModel
 {

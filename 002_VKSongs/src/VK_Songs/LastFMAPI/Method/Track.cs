@@ -20,7 +20,7 @@ namespace VK_Songs.LastFMAPI.Method
         /// <summary>
         /// Отправить трек в Last.fm (скробблинг)
         /// </summary>
-        public static async Task Scrobble(string artist, string title)
+        public static async void Scrobble(string artist, string title)
         {
             string timestamp = ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString();
 
