@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using VK_Songs.VKAPI;
 using VK_Songs.VKAPI.Error;
@@ -134,8 +133,7 @@ namespace VKSongs.Tests
             {
                 Audio.SetBroadcast("4");
 
-                for (int i = 0; i < 100 && server.Data.Broadcasts.Count == 0; i++)
-                    Thread.Sleep(50);
+                StandIn.WaitUntil(() => server.Data.Broadcasts.Count > 0);
                 lock (server.Data)
                     Assert.Equal("1_4", server.Data.Broadcasts.Single().Audio);
             }

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using VK_Songs.LastFMAPI.Method;
 using VK_Songs.Properties;
@@ -44,8 +43,7 @@ namespace VKSongs.Tests
 
                 Track.Scrobble("Queen", "Bohemian Rhapsody");
 
-                for (int i = 0; i < 100 && server.Data.Scrobbles.Count == 0; i++)
-                    Thread.Sleep(50);
+                StandIn.WaitUntil(() => server.Data.Scrobbles.Count > 0);
                 var scrobble = server.Data.Scrobbles.Single();
                 Assert.Equal(new[] { "ivan_fm", "Queen", "Bohemian Rhapsody" }, new[] { scrobble.User, scrobble.Artist, scrobble.Track });
             }

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Threading;
 using StandInServer;
 using VK_Songs.Properties;
 using Xunit;
@@ -22,6 +24,13 @@ namespace VKSongs.Tests
             Settings.Default.AccessToken = "t1";
             Settings.Default.UserID = "1";
             return server;
+        }
+
+        /// <summary>Waits up to ten seconds for what a fire-and-forget call of the program does.</summary>
+        public static void WaitUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+                Thread.Sleep(50);
         }
     }
 }

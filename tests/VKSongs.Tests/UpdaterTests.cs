@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
 using Updater.Properties;
 using Updater.ViewModel;
@@ -34,8 +33,7 @@ namespace VKSongs.Tests
 
             using (Start("<updates md5='00000000000000000000000000000000'><archive name='updates.zip'>" + Convert.ToBase64String(bytes) + "</archive></updates>"))
             {
-                for (int i = 0; i < 200 && !ViewModelLocator.Main.IsMessageShow; i++)
-                    Thread.Sleep(50);
+                StandIn.WaitUntil(() => ViewModelLocator.Main.IsMessageShow);
             }
             Assert.True(ViewModelLocator.Main.IsMessageShow);
             Assert.Equal(bytes, File.ReadAllBytes(downloaded));

@@ -132,14 +132,15 @@ namespace VK_Songs.ViewModel
 
         private async void Save()
         {
-            bool result = await VKAPI.Method.Audio.AudioEdit(_audio.OwnerId, _audio.Id, Artist, Title, Text, GenreId, NoSearch ? "1" : "0");
+            string noSearch = NoSearch ? "1" : "0";
+            bool result = await VKAPI.Method.Audio.AudioEdit(_audio.OwnerId, _audio.Id, Artist, Title, Text, GenreId, noSearch);
 
             if (result)
             {
                 _audio.Artist = Artist;
                 _audio.Title = Title;
                 _audio.GenreId = GenreId;
-                _audio.NoSearch = NoSearch ? "1" : "0";
+                _audio.NoSearch = noSearch;
 
                 var playList = ViewModelLocator.MusicViewModel.PlayList;
                 int index = playList == null ? -1 : playList.IndexOf(_audio);
