@@ -12,8 +12,7 @@ namespace MahApps.Metro.Controls.Dialogs
     public enum MetroDialogColorScheme
     {
         Theme,
-        Accented,
-        Inverted
+        Accented
     }
 
     public enum MessageDialogStyle
@@ -58,12 +57,11 @@ namespace MahApps.Metro.Controls.Dialogs
         {
             return OnUiThread(window, () =>
             {
-                settings = settings ?? window?.MetroDialogOptions ?? new MetroDialogSettings();
                 var buttons = new StackPanel();
                 var dialog = CreateDialog(window, title, message, settings, buttons);
-                AddButton(buttons, settings.AffirmativeButtonText ?? "OK", true, () => dialog.DialogResult = true);
+                AddButton(buttons, settings.AffirmativeButtonText, true, () => dialog.DialogResult = true);
                 if (style == MessageDialogStyle.AffirmativeAndNegative)
-                    AddButton(buttons, settings.NegativeButtonText ?? "Cancel", false, null);
+                    AddButton(buttons, settings.NegativeButtonText, false, null);
                 else // Esc also closes a single-button dialog (IsCancel on the default button would clash with its Click)
                     dialog.PreviewKeyDown += (s, e) => { if (e.Key == Key.Escape) dialog.Close(); };
 
@@ -78,15 +76,14 @@ namespace MahApps.Metro.Controls.Dialogs
         {
             return OnUiThread(window, () =>
             {
-                settings = settings ?? new LoginDialogSettings { ColorScheme = window?.MetroDialogOptions?.ColorScheme ?? MetroDialogColorScheme.Theme };
                 var username = new TextBox();
                 var password = new PasswordBox();
                 var buttons = new StackPanel();
                 var dialog = CreateDialog(window, title, message, settings, buttons,
                     WithWatermark(username, settings.UsernameWatermark, () => username.Text.Length == 0),
                     WithWatermark(password, settings.PasswordWatermark, () => password.Password.Length == 0));
-                AddButton(buttons, settings.AffirmativeButtonText ?? "OK", true, () => dialog.DialogResult = true);
-                AddButton(buttons, settings.NegativeButtonText ?? "Cancel", false, null).Visibility = settings.NegativeButtonVisibility;
+                AddButton(buttons, settings.AffirmativeButtonText, true, () => dialog.DialogResult = true);
+                AddButton(buttons, settings.NegativeButtonText, false, null).Visibility = settings.NegativeButtonVisibility;
                 dialog.Loaded += (s, e) => username.Focus();
 
                 if (dialog.ShowDialog() != true)
@@ -95,12 +92,10 @@ namespace MahApps.Metro.Controls.Dialogs
             });
         }
 
+        // Like the real dialogs, the task completes after the call has returned: the dialog runs later on the UI thread.
         private static Task<T> OnUiThread<T>(Window window, Func<T> show)
         {
-            var dispatcher = window?.Dispatcher ?? Application.Current?.Dispatcher;
-            if (dispatcher == null || dispatcher.CheckAccess())
-                return Task.FromResult(show());
-            return dispatcher.InvokeAsync(show).Task;
+            return (window?.Dispatcher ?? Application.Current.Dispatcher).InvokeAsync(show).Task;
         }
 
         private static Window CreateDialog(Window owner, string title, string message, MetroDialogSettings settings,
@@ -135,10 +130,6 @@ namespace MahApps.Metro.Controls.Dialogs
                 case MetroDialogColorScheme.Accented:
                     dialog.SetResourceReference(Control.BackgroundProperty, "AccentColorBrush");
                     dialog.Foreground = Brushes.White;
-                    break;
-                case MetroDialogColorScheme.Inverted:
-                    dialog.SetResourceReference(Control.BackgroundProperty, "BlackColorBrush");
-                    dialog.SetResourceReference(Control.ForegroundProperty, "WhiteColorBrush");
                     break;
                 default:
                     dialog.SetResourceReference(Control.BackgroundProperty, "WindowBackgroundBrush");

@@ -29,7 +29,7 @@ namespace MahApps.Metro.Controls
             set { SetValue(FlyoutsProperty, value); }
         }
 
-        /// <summary>Dialog settings used when a dialog is shown without its own settings.</summary>
+        /// <summary>The window's dialog settings (VK Songs always hands its dialogs their own).</summary>
         public MetroDialogSettings MetroDialogOptions { get; set; }
 
         // Border > AdornerDecorator > Grid { ContentPresenter(Content), ContentPresenter(Flyouts) on top }.

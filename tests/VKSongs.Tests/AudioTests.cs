@@ -129,13 +129,13 @@ namespace VKSongs.Tests
         [Fact]
         public void SetBroadcastPutsTheAudioInTheStatus()
         {
-            using (var server = StandIn.Start(StandIn.Me + "<audio id='4' owner_id='1' artist='A' title='Now' duration='60' />"))
+            using (var server = StandIn.Start(StandIn.Me + "<audio id='4' owner_id='-5' artist='A' title='Group track' duration='60' />"))
             {
-                Audio.SetBroadcast("4");
+                Audio.SetBroadcast("4", "-5");
 
                 StandIn.WaitUntil(() => server.Data.Broadcasts.Count > 0);
                 lock (server.Data)
-                    Assert.Equal("1_4", server.Data.Broadcasts.Single().Audio);
+                    Assert.Equal("-5_4", server.Data.Broadcasts.Single().Audio);
             }
         }
 

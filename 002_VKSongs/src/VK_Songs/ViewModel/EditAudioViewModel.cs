@@ -146,7 +146,9 @@ namespace VK_Songs.ViewModel
                 int index = playList == null ? -1 : playList.IndexOf(_audio);
                 if (index >= 0)
                 {
-                    playList[index] = _audio;
+                    // Та же запись на том же месте не перерисовывается: убираем и вставляем заново
+                    playList.RemoveAt(index);
+                    playList.Insert(index, _audio);
                 }
             }
 

@@ -585,7 +585,7 @@ namespace VK_Songs.ViewModel
 
             if (Properties.Settings.Default.VKSetBroadcast)
             {
-                VKAPI.Method.Audio.SetBroadcast(audio.Id);
+                VKAPI.Method.Audio.SetBroadcast(audio.Id, audio.OwnerId);
             }
 
             if (Properties.Settings.Default.ShowArtistPhotoInBackground)

@@ -81,11 +81,11 @@ namespace VK_Songs.VKAPI.Method
         }
 
 
-        public async static void SetBroadcast(string audioId)
+        public async static void SetBroadcast(string audioId, string ownerId)
         {
             try
             {
-                string audio = Settings.Default.UserID + "_" + audioId;
+                string audio = ownerId + "_" + audioId;
                 Uri uri = new Uri(VKData.MethodUrl + "audio.setBroadcast?audio=" + audio + "&v=" + VKData.APIVersion + "&access_token=" + Settings.Default.AccessToken);
                 var http = new HttpClient();
                 var response = await http.GetAsync(uri);
