@@ -7,62 +7,35 @@ namespace GalaSoft.MvvmLight.Command
     public class RelayCommand : ICommand
     {
         private readonly Action _execute;
-        private readonly Func<bool> _canExecute;
 
-        public RelayCommand(Action execute) : this(execute, null) { }
-
-        public RelayCommand(Action execute, Func<bool> canExecute)
+        public RelayCommand(Action execute)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            _canExecute = canExecute;
+            _execute = execute;
         }
 
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
+        // Always executable: nothing to requery.
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
-        public void RaiseCanExecuteChanged() => CommandManager.InvalidateRequerySuggested();
+        public bool CanExecute(object parameter) => true;
 
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute();
-
-        public virtual void Execute(object parameter)
-        {
-            if (CanExecute(parameter)) _execute();
-        }
+        public virtual void Execute(object parameter) => _execute();
     }
 
     public class RelayCommand<T> : ICommand
     {
         private readonly Action<T> _execute;
-        private readonly Func<T, bool> _canExecute;
 
-        public RelayCommand(Action<T> execute) : this(execute, null) { }
-
-        public RelayCommand(Action<T> execute, Func<T, bool> canExecute)
+        public RelayCommand(Action<T> execute)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            _canExecute = canExecute;
+            _execute = execute;
         }
 
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
+        // Always executable: nothing to requery.
+        public event EventHandler CanExecuteChanged { add { } remove { } }
 
-        public void RaiseCanExecuteChanged() => CommandManager.InvalidateRequerySuggested();
+        public bool CanExecute(object parameter) => true;
 
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute(Cast(parameter));
-
-        public virtual void Execute(object parameter)
-        {
-            var value = Cast(parameter);
-            if (_canExecute == null || _canExecute(value)) _execute(value);
-        }
-
-        private static T Cast(object parameter) => parameter == null ? default(T) : (T)parameter;
+        public virtual void Execute(object parameter) => _execute(parameter == null ? default(T) : (T)parameter);
     }
 }
 
@@ -71,7 +44,5 @@ namespace GalaSoft.MvvmLight.CommandWpf
     public class RelayCommand<T> : GalaSoft.MvvmLight.Command.RelayCommand<T>
     {
         public RelayCommand(Action<T> execute) : base(execute) { }
-
-        public RelayCommand(Action<T> execute, Func<T, bool> canExecute) : base(execute, canExecute) { }
     }
 }

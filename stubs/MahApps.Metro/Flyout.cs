@@ -8,23 +8,16 @@ namespace MahApps.Metro.Controls
 {
     public enum Position
     {
-        Left,
-        Right,
-        Top,
-        Bottom
+        Right
     }
 
-    /// <summary>A panel docked to one edge of the window, shown while IsOpen is true.</summary>
+    /// <summary>A panel docked to the right edge of the window, shown while IsOpen is true.</summary>
     public class Flyout : HeaderedContentControl
     {
         public static readonly DependencyProperty IsOpenProperty =
             DependencyProperty.Register(nameof(IsOpen), typeof(bool), typeof(Flyout),
                 new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                     (d, e) => ((Flyout)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed));
-
-        public static readonly DependencyProperty PositionProperty =
-            DependencyProperty.Register(nameof(Position), typeof(Position), typeof(Flyout),
-                new PropertyMetadata(Position.Right, (d, e) => ((Flyout)d).ApplyPosition()));
 
         private static readonly ControlTemplate FlyoutTemplate = BuildTemplate();
         private ButtonBase closeButton;
@@ -36,7 +29,7 @@ namespace MahApps.Metro.Controls
             BorderThickness = new Thickness(1);
             SetResourceReference(BackgroundProperty, "WindowBackgroundBrush");
             SetResourceReference(BorderBrushProperty, "AccentColorBrush");
-            ApplyPosition();
+            HorizontalAlignment = HorizontalAlignment.Right;
         }
 
         public bool IsOpen
@@ -45,11 +38,7 @@ namespace MahApps.Metro.Controls
             set { SetValue(IsOpenProperty, value); }
         }
 
-        public Position Position
-        {
-            get { return (Position)GetValue(PositionProperty); }
-            set { SetValue(PositionProperty, value); }
-        }
+        public Position Position { get; set; }
 
         public override void OnApplyTemplate()
         {
@@ -64,29 +53,6 @@ namespace MahApps.Metro.Controls
         private void OnCloseClick(object sender, RoutedEventArgs e)
         {
             IsOpen = false;
-        }
-
-        private void ApplyPosition()
-        {
-            switch (Position)
-            {
-                case Position.Left:
-                    HorizontalAlignment = HorizontalAlignment.Left;
-                    VerticalAlignment = VerticalAlignment.Stretch;
-                    break;
-                case Position.Top:
-                    HorizontalAlignment = HorizontalAlignment.Stretch;
-                    VerticalAlignment = VerticalAlignment.Top;
-                    break;
-                case Position.Bottom:
-                    HorizontalAlignment = HorizontalAlignment.Stretch;
-                    VerticalAlignment = VerticalAlignment.Bottom;
-                    break;
-                default:
-                    HorizontalAlignment = HorizontalAlignment.Right;
-                    VerticalAlignment = VerticalAlignment.Stretch;
-                    break;
-            }
         }
 
         // Border > DockPanel { header row (header text, close button), content }.

@@ -7,30 +7,18 @@ using System.Windows.Media;
 
 namespace MahApps.Metro
 {
-    /// <summary>A base theme (light/dark): WhiteColor(Brush), BlackColor(Brush), WindowBackgroundBrush, TextBrush.</summary>
+    /// <summary>A base theme (light/dark): WhiteColorBrush, BlackColorBrush, WindowBackgroundBrush, TextBrush.</summary>
     public class AppTheme
     {
-        public AppTheme(string name, ResourceDictionary resources)
-        {
-            Name = name;
-            Resources = resources;
-        }
-
-        public string Name { get; }
-        public ResourceDictionary Resources { get; }
+        public string Name { get; internal set; }
+        public ResourceDictionary Resources { get; internal set; }
     }
 
-    /// <summary>An accent colour: AccentColor, AccentColorBrush, HighlightColor, HighlightBrush.</summary>
+    /// <summary>An accent colour: AccentColorBrush.</summary>
     public class Accent
     {
-        public Accent(string name, ResourceDictionary resources)
-        {
-            Name = name;
-            Resources = resources;
-        }
-
-        public string Name { get; }
-        public ResourceDictionary Resources { get; }
+        public string Name { get; internal set; }
+        public ResourceDictionary Resources { get; internal set; }
     }
 
     /// <summary>Swaps theme and accent dictionaries in Application.Resources.MergedDictionaries.</summary>
@@ -105,28 +93,18 @@ namespace MahApps.Metro
         {
             var resources = new ResourceDictionary
             {
-                ["WhiteColor"] = white,
-                ["BlackColor"] = black,
                 ["WhiteColorBrush"] = Frozen(white),
                 ["BlackColorBrush"] = Frozen(black),
                 ["WindowBackgroundBrush"] = Frozen(white),
                 ["TextBrush"] = Frozen(black),
             };
-            return new AppTheme(name, resources);
+            return new AppTheme { Name = name, Resources = resources };
         }
 
         private static Accent MakeAccent(string name, int rgb)
         {
             var color = Color.FromRgb((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb);
-            var highlight = Color.FromRgb((byte)(color.R * 3 / 4), (byte)(color.G * 3 / 4), (byte)(color.B * 3 / 4));
-            var resources = new ResourceDictionary
-            {
-                ["AccentColor"] = color,
-                ["AccentColorBrush"] = Frozen(color),
-                ["HighlightColor"] = highlight,
-                ["HighlightBrush"] = Frozen(highlight),
-            };
-            return new Accent(name, resources);
+            return new Accent { Name = name, Resources = new ResourceDictionary { ["AccentColorBrush"] = Frozen(color) } };
         }
 
         private static SolidColorBrush Frozen(Color color)

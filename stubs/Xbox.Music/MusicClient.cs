@@ -23,7 +23,7 @@ namespace Xbox.Music
             if (!baseUrl.EndsWith("/")) baseUrl += "/";
             var xml = await Http.GetStringAsync(baseUrl + "search?q=" + Uri.EscapeDataString(query) + "&maxItems=" + maxItems).ConfigureAwait(false);
             var items = XDocument.Parse(xml).Root.Elements("artist").Take(maxItems)
-                .Select(a => new Artist { Name = (string)a.Element("name"), ImageUrl = (string)a.Element("image_url") })
+                .Select(a => new Artist { ImageUrl = (string)a.Element("image_url") })
                 .ToList();
             return new ContentResponse { Artists = new ArtistResults { Items = items } };
         }
@@ -41,7 +41,6 @@ namespace Xbox.Music
 
     public class Artist
     {
-        public string Name { get; set; }
         public string ImageUrl { get; set; }
     }
 }

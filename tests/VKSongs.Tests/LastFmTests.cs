@@ -44,8 +44,11 @@ namespace VKSongs.Tests
                 Track.Scrobble("Queen", "Bohemian Rhapsody");
 
                 StandIn.WaitUntil(() => server.Data.Scrobbles.Count > 0);
-                var scrobble = server.Data.Scrobbles.Single();
-                Assert.Equal(new[] { "ivan_fm", "Queen", "Bohemian Rhapsody" }, new[] { scrobble.User, scrobble.Artist, scrobble.Track });
+                lock (server.Data)
+                {
+                    var scrobble = server.Data.Scrobbles.Single();
+                    Assert.Equal(new[] { "ivan_fm", "Queen", "Bohemian Rhapsody" }, new[] { scrobble.User, scrobble.Artist, scrobble.Track });
+                }
             }
         }
     }

@@ -30,11 +30,12 @@ namespace VKSongs.Tests
         [Fact]
         public async Task PostedShareIsOnMyWall()
         {
-            using (StandIn.Start(StandIn.Me + "<audio id='1' owner_id='1' artist='A' title='Shared' duration='60' />"))
+            using (var server = StandIn.Start(StandIn.Me))
             {
-                Assert.True(await Wall.Post("1", "Слушаю VK Songs & друзей", "audio1_1"));
+                Assert.True(await Wall.Post("1", "Слушаю VK Songs & друзей"));
 
-                Assert.Equal("Shared", (await Wall.GetAudio("1")).Single().Title);
+                lock (server.Data)
+                    Assert.Equal("Слушаю VK Songs & друзей", server.Data.Posts.Single().Text);
             }
         }
 

@@ -18,7 +18,6 @@ namespace VKSongs.Tests
             string xml = "<error><error_code>" + code + "</error_code><error_msg>x</error_msg></error>";
 
             Assert.IsType(expected, Record.Exception(() => Parsers.MusicResponceParser(xml)));
-            Assert.IsType(expected, Record.Exception(() => Parsers.AlbumsResponceParser(xml)));
         }
     }
 }

@@ -111,7 +111,7 @@ namespace VK_Songs.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("https://ws.audioscrobbler.com/2.0/?method=")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://ws.audioscrobbler.com/2.0/?method=")]
         public string LastFmMethodUrl {
             get {
                 return ((string)(this["LastFmMethodUrl"]));
