@@ -49,8 +49,6 @@ namespace StandInServer
             loop.Start();
         }
 
-        public static Server Start(string dataFilePath) => new Server(dataFilePath);
-
         string StartOnFreePort()
         {
             for (int attempt = 0; ; attempt++)
@@ -80,12 +78,10 @@ namespace StandInServer
             }
         }
 
-        public void Stop()
+        public void Dispose()
         {
             try { if (listener.IsListening) listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }
         }
-
-        public void Dispose() => Stop();
 
         void Handle(HttpListenerContext ctx)
         {
@@ -96,15 +92,13 @@ namespace StandInServer
                 string raw = req.RawUrl ?? "/";
                 int q = raw.IndexOf('?');
                 string path = Uri.UnescapeDataString(q < 0 ? raw : raw.Substring(0, q));
-                string query = q < 0 ? "" : raw.Substring(q);
-                var prms = ParseForm(query.TrimStart('?'));
+                var prms = ParseForm(q < 0 ? "" : raw.Substring(q + 1));
                 if (req.HasEntityBody)
                     using (var r = new StreamReader(req.InputStream, Encoding.UTF8))
                         foreach (var kv in ParseForm(r.ReadToEnd())) prms[kv.Key] = kv.Value;   // the body wins
                 Reply reply;
                 lock (Data)
                 {
-                    Data.Requests.Add(new LoggedRequest { HttpMethod = req.HttpMethod, Path = path, RawQuery = query, UserAgent = req.UserAgent, Params = prms });
                     Log?.WriteLine(req.HttpMethod + " " + raw);
                     reply = Route(path, prms);
                 }
@@ -123,12 +117,11 @@ namespace StandInServer
             {
                 var name = p.Substring(7);
                 bool xml = name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase);
-                if (xml || name.EndsWith(".json", StringComparison.OrdinalIgnoreCase)) name = name.Substring(0, name.LastIndexOf('.'));
+                if (xml) name = name.Substring(0, name.Length - 4);
                 return vk.Call(name, prms, xml);
             }
             if (p.StartsWith("lastfm", StringComparison.OrdinalIgnoreCase)) return lastFm.Call(prms);
-            if (p.StartsWith("updates/", StringComparison.OrdinalIgnoreCase) || p.StartsWith("update/", StringComparison.OrdinalIgnoreCase))
-                return Updates(p.Substring(p.IndexOf('/') + 1));
+            if (p.StartsWith("updates/", StringComparison.OrdinalIgnoreCase)) return Updates(p.Substring(8));
             if (p.Equals("xbox/search", StringComparison.OrdinalIgnoreCase)) return XboxSearch(prms);
             return new Reply(404, "text/plain", "The stand-in server has nothing at " + path);
         }
@@ -166,16 +159,14 @@ namespace StandInServer
             string v; return prms.TryGetValue(name, out v) ? v : null;
         }
 
-        /// <summary>Parses "a=1&amp;b=x+y" (UTF-8 percent-encoding). A bare token without '=' is kept with an empty value.</summary>
+        /// <summary>Parses "a=1&amp;b=x+y" (UTF-8 percent-encoding).</summary>
         internal static Dictionary<string, string> ParseForm(string s)
         {
             var d = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (var part in s.Split('&'))
             {
-                if (part.Length == 0) continue;
                 int eq = part.IndexOf('=');
-                string k = Decode(eq < 0 ? part : part.Substring(0, eq)), v = eq < 0 ? "" : Decode(part.Substring(eq + 1));
-                d[k] = v;
+                if (eq > 0) d[Decode(part.Substring(0, eq))] = Decode(part.Substring(eq + 1));
             }
             return d;
         }

@@ -5,7 +5,6 @@
 // lists, so tests can read them. Lock the StandInData object while reading if requests may be in flight.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Linq;
@@ -13,17 +12,16 @@ using System.Xml.Linq;
 namespace StandInServer
 {
     /// <summary>A user or a group: error codes answered when its audio, albums or wall are read (0 = none).</summary>
-    public class VkOwner { public long Id; public string ScreenName, Photo50, Photo100, Photo200; public int Error, AudioError, AlbumsError, WallError; }
+    public class VkOwner { public long Id; public string Photo50, Photo100, Photo200; public int Error, AudioError, AlbumsError, WallError; }
 
     public class VkUser : VkOwner
     {
         public string FirstName, LastName, Token, Deactivated;
-        public string Name => (FirstName + " " + LastName).Trim();
     }
 
     public class VkGroup : VkOwner
     {
-        public string Name, Type; public int IsClosed;
+        public string Name, ScreenName, Type; public int IsClosed;
         public List<long> Members = new List<long>();
     }
 
@@ -50,15 +48,9 @@ namespace StandInServer
     public class Broadcast { public long UserId; public string Audio; public DateTime Time; }
     public class Visit { public long UserId; public DateTime Time; }
     public class LastFmUser { public string Name, Password, SessionKey; }
-    public class LastFmTrack { public string Artist, Name, Album, Url, ImageSmall, ImageMedium, ImageLarge, ImageExtraLarge; public int Duration; }
-    public class Scrobble { public string User, Artist, Track, Album, Timestamp; public bool NowPlaying; }
+    public class LastFmTrack { public string Artist, Name, Album, ImageSmall; }
+    public class Scrobble { public string User, Artist, Track, Timestamp; }
     public class XboxArtist { public string Name, ImageUrl; }
-    public class LoggedRequest
-    {
-        public string HttpMethod, Path, RawQuery, UserAgent;
-        public Dictionary<string, string> Params;
-        public override string ToString() => HttpMethod + " " + Path + RawQuery;
-    }
 
     public class UpdateInfo
     {
@@ -84,7 +76,6 @@ namespace StandInServer
         public List<Scrobble> Scrobbles = new List<Scrobble>();
         public UpdateInfo Updates = new UpdateInfo();
         public List<XboxArtist> Artists = new List<XboxArtist>();
-        public List<LoggedRequest> Requests = new List<LoggedRequest>();
 
         static string S(XElement e, string n) => (string)e.Attribute(n);
         static long L(XElement e, string n) { long v; return long.TryParse(S(e, n), out v) ? v : 0; }
@@ -104,7 +95,7 @@ namespace StandInServer
                         d.Users.Add(new VkUser
                         {
                             Id = L(e, "id"), FirstName = S(e, "first_name") ?? "", LastName = S(e, "last_name") ?? "",
-                            ScreenName = S(e, "screen_name"), Photo50 = S(e, "photo_50"), Photo100 = S(e, "photo_100"),
+                            Photo50 = S(e, "photo_50"), Photo100 = S(e, "photo_100"),
                             Photo200 = S(e, "photo_200"), Token = S(e, "token"), Deactivated = S(e, "deactivated"),
                             Error = I(e, "error"), AudioError = I(e, "audio_error"), AlbumsError = I(e, "albums_error"), WallError = I(e, "wall_error")
                         });
@@ -150,26 +141,18 @@ namespace StandInServer
                         foreach (var t in e.Elements("track"))
                             d.LastFmTracks.Add(new LastFmTrack
                             {
-                                Artist = S(t, "artist") ?? "", Name = S(t, "name") ?? "", Album = S(t, "album"), Url = S(t, "url"),
-                                Duration = I(t, "duration"), ImageSmall = S(t, "image_small"), ImageMedium = S(t, "image_medium"),
-                                ImageLarge = S(t, "image_large"), ImageExtraLarge = S(t, "image_extralarge")
+                                Artist = S(t, "artist") ?? "", Name = S(t, "name") ?? "", Album = S(t, "album"), ImageSmall = S(t, "image_small")
                             });
                         break;
                     case "updates":
                         var up = d.Updates;
                         up.Version = S(e, "version"); up.DownloadPageUrl = S(e, "download_page_url");
                         up.NewCheckUrl = S(e, "new_check_url"); up.Download = S(e, "download"); up.Md5 = S(e, "md5");
-                        var file = S(e, "archive");
                         var inline = e.Element("archive");
                         if (inline != null)
                         {
-                            up.ArchiveName = S(inline, "name") ?? file ?? "updates.zip";
+                            up.ArchiveName = S(inline, "name") ?? "updates.zip";
                             up.ArchiveBytes = Convert.FromBase64String(inline.Value.Trim());
-                        }
-                        else if (!string.IsNullOrEmpty(file))
-                        {
-                            up.ArchiveName = Path.GetFileName(file);
-                            up.ArchiveBytes = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), file));
                         }
                         if (up.Md5 == null && up.ArchiveBytes != null)
                             using (var md5 = MD5.Create())

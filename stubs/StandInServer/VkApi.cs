@@ -1,11 +1,9 @@
 // Stand-in for the VK API (api.vk.com/method), which can't be reached here: answers the methods VK Songs
 // calls from the in-memory StandInData. "<name>.xml" answers XML shaped the way the program's parsers read
 // it, "<name>" answers JSON. The access_token names the calling user; without a known token every method
-// answers error 5. A request without v (or v < 5) gets the old, pre-5.0 list shape (items straight under
-// <response>, audio also with <aid>), as the old VK_Songs/VK_Songs/VKAPI/Wall.cs parser expects.
+// answers error 5.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
@@ -14,42 +12,29 @@ namespace StandInServer
 {
     class VkApi
     {
-        class VkError : Exception { public int Code; public string Detail; public VkError(int code, string detail = null) { Code = code; Detail = detail; } }
+        class VkError : Exception { public int Code; public VkError(int code) { Code = code; } }
         class Num { }   // marks a numeric leaf for the JSON form
-
-        static readonly Dictionary<int, string> Messages = new Dictionary<int, string>
-        {
-            [3] = "Unknown method passed.", [5] = "User authorization failed: invalid access_token.", [15] = "Access denied",
-            [18] = "User was deleted or banned", [100] = "One of the parameters specified was missing or invalid",
-            [113] = "Invalid user id", [125] = "Invalid group id", [200] = "Access to album denied", [201] = "Access denied to audio",
-            [203] = "Access to group denied",
-        };
 
         readonly StandInData d;
         public VkApi(StandInData data) { d = data; }
 
         public Reply Call(string name, Dictionary<string, string> p, bool xml)
         {
-            double v;
-            bool old = !double.TryParse(Server.Get(p, "v"), NumberStyles.Float, CultureInfo.InvariantCulture, out v) || v < 5;
             try
             {
                 var me = d.UserByToken(Server.Get(p, "access_token"));
                 if (me == null) throw new VkError(5);
-                var r = Dispatch(name.ToLowerInvariant(), p, me, old);
+                var r = Dispatch(name.ToLowerInvariant(), p, me);
                 return xml ? Reply.Xml(r) : Reply.Json("{\"response\":" + Json(r) + "}");
             }
             catch (VkError e)
             {
-                string msg; if (!Messages.TryGetValue(e.Code, out msg)) msg = "Error " + e.Code;
-                if (e.Detail != null) msg += ": " + e.Detail;
-                var err = new XElement("error", N("error_code", e.Code), new XElement("error_msg", msg),
-                    List("request_params", new[] { Param("method", name) }.Concat(p.Where(kv => kv.Key != "access_token").Select(kv => Param(kv.Key, kv.Value)))));
+                var err = new XElement("error", N("error_code", e.Code));
                 return xml ? Reply.Xml(err) : Reply.Json("{\"error\":" + Json(err) + "}");
             }
         }
 
-        XElement Dispatch(string name, Dictionary<string, string> p, VkUser me, bool old)
+        XElement Dispatch(string name, Dictionary<string, string> p, VkUser me)
         {
             Func<string, string> s = k => Server.Get(p, k);
             switch (name)
@@ -61,19 +46,16 @@ namespace StandInServer
                     var al = d.Albums.FirstOrDefault(a => a.Id == album && a.OwnerId == owner);
                     if (al != null && al.Error != 0) throw new VkError(al.Error);
                     var list = d.Audios.Where(a => a.OwnerId == owner && (album == 0 || a.AlbumId == album)).ToList();
-                    var items = Page(list, p, 6000).Select(a => AudioEl(a, old));
-                    if (s("need_user") == "1") items = new[] { OwnerEl(owner) }.Concat(items);
-                    return Listing(list.Count, items, old);
+                    return Listing(list.Count, Page(list, p, 6000).Select(AudioEl));
                 }
                 case "audio.search":
                 {
                     var words = (s("q") ?? "").ToLowerInvariant().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     IEnumerable<VkAudio> found = d.Audios.Where(a => (!a.NoSearch || a.OwnerId == me.Id)
                         && words.All(w => (a.Artist + " " + a.Title).ToLowerInvariant().Contains(w)));
-                    if (s("sort") == "1") found = found.OrderByDescending(a => a.Duration);
                     if (s("sort") == "2") found = found.OrderByDescending(a => a.Popular > 0 ? 1.0 / a.Popular : 0);
                     var list = found.ToList();
-                    return Listing(list.Count, Page(list, p, 30).Select(a => AudioEl(a, old)), old);
+                    return Listing(list.Count, Page(list, p, 30).Select(AudioEl));
                 }
                 case "audio.getalbums":
                 {
@@ -81,37 +63,33 @@ namespace StandInServer
                     CheckOwner(owner, me, "albums");
                     var list = d.Albums.Where(a => a.OwnerId == owner).ToList();
                     return Listing(list.Count, Page(list, p, 50).Select(a =>
-                        new XElement("album", N("id", a.Id), N("owner_id", a.OwnerId), new XElement("title", a.Title))), old);
+                        new XElement("album", N("id", a.Id), N("owner_id", a.OwnerId), new XElement("title", a.Title))));
                 }
                 case "audio.getpopular":
                 {
                     int genre = (int)Id(s("genre_id"), 0);
                     var list = d.Audios.Where(a => a.Popular > 0 && (genre == 0 || a.GenreId == genre)).OrderBy(a => a.Popular).ToList();
-                    return List("response", Page(list, p, 100).Select(a => AudioEl(a, old)));
+                    return List("response", Page(list, p, 100).Select(AudioEl));
                 }
                 case "audio.getrecommendations":
                 {
-                    // The program sends "?<user id>&count=..": a bare number is taken as user_id.
-                    var bare = p.FirstOrDefault(kv => kv.Value == "" && kv.Key.TrimStart('-').All(char.IsDigit) && kv.Key.Length > 0).Key;
-                    long user = Id(s("user_id") ?? bare, me.Id);
+                    long user = Id(s("user_id"), me.Id);
                     var list = d.Audios.Where(a => a.RecommendedFor.Contains(user)).ToList();
-                    return Listing(list.Count, Page(list, p, 100).Select(a => AudioEl(a, old)), old);
+                    return Listing(list.Count, Page(list, p, 100).Select(AudioEl));
                 }
                 case "audio.getlyrics":
                 {
                     long id = Id(Required(p, "lyrics_id"), 0); string text;
-                    if (!d.Lyrics.TryGetValue(id, out text)) throw new VkError(100, "lyrics_id not found");
+                    if (!d.Lyrics.TryGetValue(id, out text)) throw new VkError(100);
                     return new XElement("response", new XElement("lyrics", N("lyrics_id", id), new XElement("text", text)));
                 }
                 case "audio.add":
                 {
                     var src = d.Audio(Id(Required(p, "owner_id"), 0), Id(Required(p, "audio_id"), 0));
-                    if (src == null) throw new VkError(100, "audio not found");
-                    long target = s("group_id") != null ? -Math.Abs(Id(s("group_id"), 0)) : me.Id;
-                    if (target < 0) CheckMember(target, me);
+                    if (src == null) throw new VkError(100);
                     var copy = src.Clone();
                     copy.Id = d.Audios.Select(a => a.Id).DefaultIfEmpty(0).Max() + 1;
-                    copy.OwnerId = target; copy.AlbumId = 0; copy.Popular = 0; copy.NoSearch = false;
+                    copy.OwnerId = me.Id; copy.AlbumId = 0; copy.Popular = 0; copy.NoSearch = false;
                     d.Audios.Insert(0, copy);
                     return N("response", copy.Id);
                 }
@@ -140,10 +118,8 @@ namespace StandInServer
                 }
                 case "audio.setbroadcast":
                 {
-                    var audio = s("audio") ?? "";
-                    var targets = s("target_ids") != null ? s("target_ids").Split(',').Select(t => Id(t, me.Id)).ToList() : new List<long> { me.Id };
-                    foreach (var t in targets) d.Broadcasts.Add(new Broadcast { UserId = t, Audio = audio, Time = DateTime.UtcNow });
-                    return List("response", targets.Select(t => N("id", t)));
+                    d.Broadcasts.Add(new Broadcast { UserId = me.Id, Audio = s("audio") ?? "", Time = DateTime.UtcNow });
+                    return List("response", new[] { N("id", me.Id) });
                 }
                 case "friends.get":
                 {
@@ -151,21 +127,19 @@ namespace StandInServer
                     var fields = Fields(s("fields"));
                     var list = d.FriendIds(user).Select(d.User).Where(u => u != null).ToList();
                     if (s("order") == "name") list = list.OrderBy(u => u.FirstName).ThenBy(u => u.LastName).ToList();
-                    var page = Page(list, p, 5000);
-                    return Listing(list.Count, fields.Count == 0 ? page.Select(u => N("user_id", u.Id)) : page.Select(u => UserEl(u, fields)), old);
+                    return Listing(list.Count, Page(list, p, 5000).Select(u => UserEl(u, fields)));
                 }
                 case "groups.get":
                 {
                     long user = Id(s("user_id"), me.Id);
                     var list = d.Groups.Where(g => g.Members.Contains(user)).ToList();
-                    var page = Page(list, p, 1000);
-                    return Listing(list.Count, s("extended") == "1" ? page.Select(GroupEl) : page.Select(g => N("group_id", g.Id)), old);
+                    return Listing(list.Count, Page(list, p, 1000).Select(GroupEl));
                 }
                 case "groups.join":
                 {
                     var g = d.Group(Id(Required(p, "group_id"), 0));
                     if (g == null) throw new VkError(125);
-                    if (g.IsClosed == 2 && !g.Members.Contains(me.Id)) throw new VkError(15, "the group is private");
+                    if (g.IsClosed == 2 && !g.Members.Contains(me.Id)) throw new VkError(15);
                     if (!g.Members.Contains(me.Id)) g.Members.Add(me.Id);
                     return N("response", 1);
                 }
@@ -177,14 +151,12 @@ namespace StandInServer
                 }
                 case "newsfeed.get":
                 {
-                    var filters = s("filters");
                     var sources = new HashSet<long>(d.FriendIds(me.Id).Concat(d.Groups.Where(g => g.Members.Contains(me.Id)).Select(g => -g.Id)));
-                    var posts = filters != null && !filters.Split(',').Contains("post") ? new List<VkPost>()
-                        : d.Posts.Where(x => sources.Contains(x.OwnerId)).OrderByDescending(x => x.Date).ThenByDescending(x => x.Id).ToList();
+                    var posts = d.Posts.Where(x => sources.Contains(x.OwnerId)).OrderByDescending(x => x.Date).ThenByDescending(x => x.Id).ToList();
                     var page = Page(posts, p, 50).ToList();
                     var owners = page.SelectMany(x => new[] { x.OwnerId, x.FromId }).Distinct().ToList();
                     return new XElement("response",
-                        List("items", page.Select(x => PostEl(x, old, true))),
+                        List("items", page.Select(x => PostEl(x, true))),
                         List("profiles", owners.Where(o => o > 0).Select(d.User).Where(u => u != null).Select(u => UserEl(u, Fields("photo_50,photo_100")))),
                         List("groups", owners.Where(o => o < 0).Select(d.Group).Where(g => g != null).Select(GroupEl)),
                         new XElement("next_from", ""));
@@ -193,22 +165,20 @@ namespace StandInServer
                 {
                     var list = d.Faves.Where(f => f.UserId == me.Id)
                         .Select(f => d.Posts.FirstOrDefault(x => x.OwnerId == f.OwnerId && x.Id == f.PostId)).Where(x => x != null).ToList();
-                    return Listing(list.Count, Page(list, p, 50).Select(x => PostEl(x, old, false)), old);
+                    return Listing(list.Count, Page(list, p, 50).Select(x => PostEl(x, false)));
                 }
                 case "wall.get":
                 {
                     long owner = Id(s("owner_id"), me.Id);
                     CheckOwner(owner, me, "wall");
-                    var filter = s("filter") ?? "all";
-                    var list = d.Posts.Where(x => x.OwnerId == owner && (filter == "owner" ? x.FromId == owner : filter == "others" ? x.FromId != owner : true))
-                        .OrderByDescending(x => x.Date).ThenByDescending(x => x.Id).ToList();
-                    return Listing(list.Count, Page(list, p, 20).Select(x => PostEl(x, old, false)), old);
+                    var list = d.Posts.Where(x => x.OwnerId == owner).OrderByDescending(x => x.Date).ThenByDescending(x => x.Id).ToList();
+                    return Listing(list.Count, Page(list, p, 20).Select(x => PostEl(x, false)));
                 }
                 case "wall.post":
                 {
                     long owner = Id(s("owner_id"), me.Id);
                     string message = s("message") ?? "", attachments = s("attachments") ?? "";
-                    if (message == "" && attachments == "") throw new VkError(100, "message or attachments required");
+                    if (message == "" && attachments == "") throw new VkError(100);
                     var post = new VkPost
                     {
                         Id = d.Posts.Where(x => x.OwnerId == owner).Select(x => x.Id).DefaultIfEmpty(0).Max() + 1,
@@ -222,8 +192,8 @@ namespace StandInServer
                 case "users.get":
                 {
                     var fields = Fields(s("fields"));
-                    var ids = (s("user_ids") ?? s("user_id") ?? me.Id.ToString()).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    var users = ids.Select(i => d.Users.FirstOrDefault(u => u.Id.ToString() == i.Trim() || u.ScreenName == i.Trim() || "id" + u.Id == i.Trim())).ToList();
+                    var ids = (s("user_ids") ?? me.Id.ToString()).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    var users = ids.Select(i => d.Users.FirstOrDefault(u => u.Id.ToString() == i.Trim())).ToList();
                     if (users.Count == 0 || users.Any(u => u == null)) throw new VkError(113);
                     return List("response", users.Select(u => UserEl(u, fields)));
                 }
@@ -253,23 +223,23 @@ namespace StandInServer
         {
             var g = d.Group(groupOwnerId);
             if (g == null) throw new VkError(125);
-            if (!g.Members.Contains(me.Id)) throw new VkError(15, "not a member of the group");
+            if (!g.Members.Contains(me.Id)) throw new VkError(15);
         }
 
         VkAudio OwnAudio(Dictionary<string, string> p, VkUser me)
         {
             long owner = Id(Required(p, "owner_id"), 0);
             if (owner < 0) CheckMember(owner, me);
-            else if (owner != me.Id) throw new VkError(15, "not your audio");
+            else if (owner != me.Id) throw new VkError(15);
             var a = d.Audio(owner, Id(Required(p, "audio_id"), 0));
-            if (a == null) throw new VkError(100, "audio not found");
+            if (a == null) throw new VkError(100);
             return a;
         }
 
         static string Required(Dictionary<string, string> p, string name)
         {
             var v = Server.Get(p, name);
-            if (string.IsNullOrEmpty(v)) throw new VkError(100, name + " is undefined");
+            if (string.IsNullOrEmpty(v)) throw new VkError(100);
             return v;
         }
 
@@ -277,11 +247,11 @@ namespace StandInServer
         {
             if (string.IsNullOrEmpty(s)) return def;
             long v; if (long.TryParse(s.Trim(), out v)) return v;
-            throw new VkError(100, "invalid number " + s);
+            throw new VkError(100);
         }
 
         static IEnumerable<T> Page<T>(List<T> list, Dictionary<string, string> p, int defaultCount) =>
-            list.Skip((int)Id(Server.Get(p, "offset"), 0)).Take((int)Id(Server.Get(p, "count"), defaultCount));
+            list.Take((int)Id(Server.Get(p, "count"), defaultCount));
 
         static HashSet<string> Fields(string s) =>
             new HashSet<string>((s ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Trim()));
@@ -289,30 +259,19 @@ namespace StandInServer
         // ---- shapes ----
         static XElement N(string name, long v) { var e = new XElement(name, v); e.AddAnnotation(new Num()); return e; }
         static XElement List(string name, IEnumerable<XElement> items) => new XElement(name, new XAttribute("list", "true"), items);
-        static XElement Param(string k, string v) => new XElement("param", new XElement("key", k), new XElement("value", v));
         static XElement Opt(string name, string v) => string.IsNullOrEmpty(v) ? null : new XElement(name, v);
 
-        /// <summary>5.x: &lt;response&gt;&lt;count/&gt;&lt;items list="true"&gt;…; old: &lt;response list="true"&gt;&lt;count/&gt;item…</summary>
-        static XElement Listing(int count, IEnumerable<XElement> items, bool old) =>
-            old ? List("response", new[] { N("count", count) }.Concat(items))
-                : new XElement("response", N("count", count), List("items", items));
+        /// <summary>&lt;response&gt;&lt;count/&gt;&lt;items list="true"&gt;…</summary>
+        static XElement Listing(int count, IEnumerable<XElement> items) => new XElement("response", N("count", count), List("items", items));
 
-        static XElement AudioEl(VkAudio a, bool old) => new XElement("audio",
-            N("id", a.Id), old ? N("aid", a.Id) : null, N("owner_id", a.OwnerId),
+        static XElement AudioEl(VkAudio a) => new XElement("audio",
+            N("id", a.Id), N("owner_id", a.OwnerId),
             new XElement("artist", a.Artist), new XElement("title", a.Title), N("duration", a.Duration), new XElement("url", a.Url),
             a.LyricsId != 0 ? N("lyrics_id", a.LyricsId) : null, a.AlbumId != 0 ? N("album_id", a.AlbumId) : null,
             a.GenreId != 0 ? N("genre_id", a.GenreId) : null, a.NoSearch ? N("no_search", 1) : null);
 
-        XElement OwnerEl(long owner)
-        {
-            var u = owner > 0 ? d.User(owner) : null; var g = owner < 0 ? d.Group(owner) : null;
-            return new XElement("user", N("id", owner), new XElement("photo", u?.Photo100 ?? u?.Photo50 ?? g?.Photo100 ?? g?.Photo50 ?? ""),
-                new XElement("name", u?.Name ?? g?.Name ?? ""), new XElement("name_gen", u?.FirstName ?? g?.Name ?? ""));
-        }
-
         static XElement UserEl(VkUser u, HashSet<string> fields) => new XElement("user",
             N("id", u.Id), new XElement("first_name", u.FirstName), new XElement("last_name", u.LastName), Opt("deactivated", u.Deactivated),
-            fields.Contains("screen_name") ? new XElement("screen_name", u.ScreenName ?? "id" + u.Id) : null,
             fields.Contains("photo_50") ? new XElement("photo_50", u.Photo50 ?? "") : null,
             fields.Contains("photo_100") ? new XElement("photo_100", u.Photo100 ?? u.Photo50 ?? "") : null,
             fields.Contains("photo_200") ? new XElement("photo_200", u.Photo200 ?? u.Photo100 ?? u.Photo50 ?? "") : null);
@@ -322,23 +281,23 @@ namespace StandInServer
             N("is_closed", g.IsClosed), new XElement("type", g.Type), new XElement("photo_50", g.Photo50 ?? ""),
             new XElement("photo_100", g.Photo100 ?? g.Photo50 ?? ""), new XElement("photo_200", g.Photo200 ?? g.Photo100 ?? g.Photo50 ?? ""));
 
-        XElement PostEl(VkPost x, bool old, bool newsItem)
+        XElement PostEl(VkPost x, bool newsItem)
         {
-            var atts = x.Attachments.Select(a => AttachmentEl(a, old)).Where(a => a != null).ToList();
+            var atts = x.Attachments.Select(AttachmentEl).Where(a => a != null).ToList();
             return new XElement(newsItem ? "item" : "post",
                 newsItem ? new[] { new XElement("type", "post"), N("source_id", x.OwnerId), N("date", x.Date), N("post_id", x.Id) }
                          : new[] { N("id", x.Id), N("from_id", x.FromId), N("owner_id", x.OwnerId), N("date", x.Date) },
                 new XElement("post_type", "post"), new XElement("text", x.Text),
                 atts.Count > 0 ? List("attachments", atts) : null,
-                x.CopyHistory.Count > 0 ? List("copy_history", x.CopyHistory.Select(c => PostEl(c, old, false))) : null);
+                x.CopyHistory.Count > 0 ? List("copy_history", x.CopyHistory.Select(c => PostEl(c, false))) : null);
         }
 
-        XElement AttachmentEl(string att, bool old)
+        XElement AttachmentEl(string att)
         {
             if (att.StartsWith("audio", StringComparison.Ordinal))
             {
                 var a = d.AudioRef(att.Substring(5));
-                return a == null ? null : new XElement("attachment", new XElement("type", "audio"), AudioEl(a, old));
+                return a == null ? null : new XElement("attachment", new XElement("type", "audio"), AudioEl(a));
             }
             return new XElement("attachment", new XElement("type", "link"), new XElement("link", new XElement("url", att), new XElement("title", att)));
         }
