@@ -10,7 +10,7 @@ namespace VKSongs.Tests
     {
         const string LastFm = "<lastfm api_key='YOUR_LASTFM_API_KEY' secret='YOUR_LASTFM_SHARED_SECRET'>" +
             "<user name='ivan_fm' password='secret' session_key='session-ivan' />" +
-            "<track artist='Queen' name='Bohemian Rhapsody' image_small='http://img.example/opera_s.png' image_large='http://img.example/opera_l.png' />" +
+            "<track artist='Queen' name='Bohemian Rhapsody' image_small='http://img.example/opera_s.png' />" +
             "</lastfm>";
 
         [Fact]
