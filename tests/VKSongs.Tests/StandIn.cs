@@ -21,6 +21,7 @@ namespace VKSongs.Tests
             var server = new Server(path);
             Settings.Default.VKMethodUrl = server.BaseUrl + "method/";
             Settings.Default.LastFmMethodUrl = server.BaseUrl + "lastfm/?method=";
+            Settings.Default.LastFmAuthUrl = server.BaseUrl + "lastfm/?method=auth.getmobilesession";
             Settings.Default.AccessToken = "t1";
             Settings.Default.UserID = "1";
             return server;

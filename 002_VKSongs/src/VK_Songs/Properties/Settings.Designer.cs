@@ -123,6 +123,18 @@ namespace VK_Songs.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://ws.audioscrobbler.com/2.0/?method=auth.getmobilesession")]
+        public string LastFmAuthUrl {
+            get {
+                return ((string)(this["LastFmAuthUrl"]));
+            }
+            set {
+                this["LastFmAuthUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool AuthorizationNeed {
             get {

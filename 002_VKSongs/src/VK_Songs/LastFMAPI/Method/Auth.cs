@@ -35,7 +35,7 @@ namespace VK_Songs.LastFMAPI.Method
                 var content = new FormUrlEncodedContent(values);
                 HttpClient client = new HttpClient();
 
-                var response = await client.PostAsync(LastFMData.MethodUrl + "auth.getmobilesession", content);
+                var response = await client.PostAsync(Settings.Default.LastFmAuthUrl, content);
                 response.EnsureSuccessStatusCode();
                 string strResponse = await response.Content.ReadAsStringAsync();
 
