@@ -80,9 +80,10 @@ namespace Updater.ViewModel
                 HttpWebRequest changeLogRequest = (HttpWebRequest)HttpWebRequest.Create(Settings.Default.CheckUrl);
                 changeLogRequest.UserAgent = "VK Songs 2.5 Updater";
 
-                HttpWebResponse changeLogResponse = (HttpWebResponse)changeLogRequest.GetResponse();
-                StreamReader changeLogReader = new StreamReader(changeLogResponse.GetResponseStream());
-                string changeLogResult = changeLogReader.ReadToEnd();
+                string changeLogResult;
+                using (HttpWebResponse changeLogResponse = (HttpWebResponse)changeLogRequest.GetResponse())
+                using (StreamReader changeLogReader = new StreamReader(changeLogResponse.GetResponseStream()))
+                    changeLogResult = changeLogReader.ReadToEnd();
 
                 XDocument xmlVersionFile = XDocument.Parse(changeLogResult);
                 foreach (XElement item in xmlVersionFile.Root.Elements())
@@ -95,6 +96,7 @@ namespace Updater.ViewModel
                                 { 
                                     IsMessageShow = true;
                                     IsMessageText = Resources.UpdateNoUpdates;
+                                    return;
                                 }
                                 downloadUpdateUrl = new Uri(item.Value);
                                 break;
@@ -164,7 +166,10 @@ namespace Updater.ViewModel
                 }
             }
             CloseVKSongs();
-            UnpackUpdate();
+            if (!UnpackUpdate())
+            {
+                return;
+            }
             
             if(File.Exists(rootDir + updArchiveName))
             {
@@ -174,6 +179,7 @@ namespace Updater.ViewModel
                 }
                 catch
                 {
+                    IsMessageShow = true;
                     return;
                 }
             }
@@ -198,12 +204,12 @@ namespace Updater.ViewModel
                     }
                 }
                 Thread.Sleep(1000);
-                foreach (Process item in currentProc)
+                foreach (Process item in Process.GetProcesses())
                 {
                     if (item.ProcessName.ToLower() == "vk songs")
                     {
-                        CloseVKSongs();
                         closeVKSongsCount++;
+                        CloseVKSongs();
                     }
                 }
             }
@@ -213,7 +219,7 @@ namespace Updater.ViewModel
                 Counter.ReportError(Resources.CounterSendError, CloseVKSongsException);
             }
         }
-        void UnpackUpdate()
+        bool UnpackUpdate()
         {
             IsIndeterminate = true;
             IsActionText = Resources.UpdateUnpackingArchive;
@@ -227,8 +233,14 @@ namespace Updater.ViewModel
                         ZipEntry zipArchiveEntry;
                         while ((zipArchiveEntry = archive.GetNextEntry()) != null)
                         {
-                            string currentDir = System.IO.Path.GetDirectoryName(zipArchiveEntry.Name);
-                            string currentFile = System.IO.Path.GetFileName(zipArchiveEntry.Name);
+                            // Файлы архива пишутся только внутрь папки программы
+                            string entryPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(rootDir, zipArchiveEntry.Name));
+                            if (!entryPath.StartsWith(System.IO.Path.GetFullPath(rootDir) + System.IO.Path.DirectorySeparatorChar))
+                            {
+                                throw new InvalidDataException(zipArchiveEntry.Name);
+                            }
+                            string currentDir = System.IO.Path.GetDirectoryName(entryPath);
+                            string currentFile = System.IO.Path.GetFileName(entryPath);
 
                             if (currentDir.Length > 0)
                             {
@@ -237,7 +249,7 @@ namespace Updater.ViewModel
 
                             if (currentFile != string.Empty)
                             {
-                                using (FileStream streamWriter = File.Create(zipArchiveEntry.Name))
+                                using (FileStream streamWriter = File.Create(entryPath))
                                 {
                                     int size = 2048;
                                     byte[] data = new byte[2048];
@@ -263,7 +275,9 @@ namespace Updater.ViewModel
             {
                 IsMessageShow = true;
                 Counter.ReportError(Resources.CounterSendError, UnpackUpdateException);
+                return false;
             }
+            return true;
         }
         void UpdaterExit()
         {
@@ -277,6 +291,11 @@ namespace Updater.ViewModel
 
         void loadUpdate_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                IsMessageShow = true;
+                return;
+            }
             InstalUpdate();
         }
     }
