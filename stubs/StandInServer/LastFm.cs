@@ -77,13 +77,13 @@ namespace StandInServer
                 throw new LfmError(10);
         }
 
-        /// <summary>api_sig = md5(sorted name+value pairs, then the secret), hashed with Encoding.Default as the program does.</summary>
+        /// <summary>api_sig = md5(sorted name+value pairs, then the secret), the text taken as UTF-8, as the program hashes it.</summary>
         void CheckSignature(Dictionary<string, string> p)
         {
             var text = string.Concat(p.Where(kv => kv.Key != "api_sig")
                                       .OrderBy(kv => kv.Key, StringComparer.Ordinal).Select(kv => kv.Key + kv.Value)) + d.LastFmSecret;
             using (var md5 = MD5.Create())
-                if (Server.Get(p, "api_sig") != string.Concat(md5.ComputeHash(Encoding.Default.GetBytes(text)).Select(b => b.ToString("x2"))))
+                if (Server.Get(p, "api_sig") != string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2"))))
                     throw new LfmError(13);
         }
 

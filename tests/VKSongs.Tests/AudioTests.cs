@@ -54,6 +54,24 @@ namespace VKSongs.Tests
         }
 
         [Fact]
+        public void OlderAudioClassSendsTheWholeSearchAndEditTexts()
+        {
+            using (StandIn.Start(StandIn.Me +
+                "<audio id='1' owner_id='2' artist='Simon &amp; Garfunkel' title='The Boxer' duration='60' />" +
+                "<audio id='2' owner_id='2' artist='Paul Simon' title='Graceland' duration='60' />" +
+                "<audio id='3' owner_id='1' artist='Old' title='Name' duration='60' />"))
+            {
+                UserData.Load();
+                var audio = new VK_Songs.VKAPI.Audio();
+                Assert.Equal("The Boxer", audio.AudioSearch("Simon & Garfunkel").Single().Title);
+
+                Assert.True(audio.AudioEdit("1", "3", "Rock & Roll", "100% + more", "Words", "2", "0"));
+                var edited = audio.AudioGet("1").Single();
+                Assert.Equal(new[] { "Rock & Roll", "100% + more" }, new[] { edited.Artist, edited.Title });
+            }
+        }
+
+        [Fact]
         public async Task PopularByGenreName()
         {
             using (StandIn.Start(StandIn.Me +

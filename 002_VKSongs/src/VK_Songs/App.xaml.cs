@@ -35,6 +35,10 @@ namespace VK_Songs
         private void Application_Exit(object sender, ExitEventArgs e)
         {
             YandexMetrica.ReportExit();
+            if (TrayIcon != null)
+            {
+                TrayIcon.Dispose();
+            }
             VK_Songs.Properties.Settings.Default.Save();
         }
 

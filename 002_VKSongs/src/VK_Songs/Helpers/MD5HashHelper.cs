@@ -9,7 +9,7 @@ namespace VK_Songs.Helpers
         {
             MD5 md5 = MD5.Create();
 
-            var buffer = md5.ComputeHash(Encoding.Default.GetBytes(stringData));
+            var buffer = md5.ComputeHash(Encoding.UTF8.GetBytes(stringData));
             var sb = new StringBuilder();
 
             for (var i = 0; i < buffer.Length; i++)

@@ -371,7 +371,7 @@ namespace VK_Songs.Services
         {
             if (AudioPlayer.NaturalDuration.HasTimeSpan)
             {
-                PlayerPositionSeconds = AudioPlayer.Position.TotalSeconds;
+                RaisePropertyChanged("PlayerPositionSeconds");
                 PlayerDuration = AudioPlayer.NaturalDuration.TimeSpan.TotalSeconds;
                 PlayerDurationTime = AudioPlayer.NaturalDuration.TimeSpan.ToString(@"hh\:mm\:ss");
                 PlayerPositionSecondsTime = AudioPlayer.Position.ToString(@"hh\:mm\:ss");
@@ -386,11 +386,13 @@ namespace VK_Songs.Services
                 AudioPlayer.Play();
                 return;
             }
+            IsPlaying = false;
             NextAudio();
         }
 
         private void _audioPlayer_MediaFailed(object sender, ExceptionRoutedEventArgs e)
         {
+            IsPlaying = false;
             NextAudio();
         }
         #endregion

@@ -569,19 +569,20 @@ namespace VK_Songs.ViewModel
 
             if (result)
             {
-                await VKAPI.Method.Audio.AudioDelete(audio.Id, audio.OwnerId);
-
-                PlayList.Remove(audio);
+                if (await VKAPI.Method.Audio.AudioDelete(audio.Id, audio.OwnerId))
+                {
+                    PlayList.Remove(audio);
+                }
             }
         }
 
         /// <summary>
         /// Аудиозапись изменилась
         /// </summary>
-        private void ChangedAudio(object sender, EventArgs e)
+        private async void ChangedAudio(object sender, EventArgs e)
         {
             VKAPI.Model.Audio audio = ViewModelLocator.PlayerService.CurrentAudio;
-            UpdateAlbumImage(audio);
+            System.Threading.Tasks.Task albumImageUpdate = UpdateAlbumImage(audio);
 
             if (Properties.Settings.Default.VKSetBroadcast)
             {
@@ -600,6 +601,7 @@ namespace VK_Songs.ViewModel
 
             if (Properties.Settings.Default.ShowAudioNotification && MainWindow.Instance.WindowState == System.Windows.WindowState.Minimized)
             {
+                await albumImageUpdate;
                 Views.ToastNotificationView toast = new Views.ToastNotificationView(ViewModelLocator.PlayerService.CurrentAudio.Title, ViewModelLocator.PlayerService.CurrentAudio.Artist, null, AlbumCoverImage != "/Resources/Images/Logo.png" ? AlbumCoverImage : null);
 
                 toast.Show();
@@ -610,7 +612,7 @@ namespace VK_Songs.ViewModel
         /// Обновить обложку альбома
         /// </summary>
         /// <param name="audio">Текущая аудиозапись</param>
-        private async void UpdateAlbumImage(VKAPI.Model.Audio audio)
+        private async System.Threading.Tasks.Task UpdateAlbumImage(VKAPI.Model.Audio audio)
         {
             AlbumCoverImage = await LastFMAPI.Method.Track.GetCover(audio.Artist, audio.Title);
 

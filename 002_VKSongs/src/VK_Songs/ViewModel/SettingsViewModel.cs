@@ -194,10 +194,18 @@ namespace VK_Songs.ViewModel
             if (result != null)
             {
                 if (result.Username == "" || result.Username == null)
+                {
+                    ScrobblingLastFm = false;
                     Services.ShowDialogService.ShowMessageDialog("SettingsLastFmDoNotEnterYouLogin");
+                    return;
+                }
 
                 if (result.Password == "" || result.Password == null)
+                {
+                    ScrobblingLastFm = false;
                     Services.ShowDialogService.ShowMessageDialog("SettingsLastFMDoNotEnterYouPassword");
+                    return;
+                }
 
                 LastFmAuthWaiting = true;
                 var sessionKey = await LastFMAPI.Method.Auth.GetMobileSession(result.Username, result.Password);
@@ -246,7 +254,13 @@ namespace VK_Songs.ViewModel
                 string[] cookies = System.IO.Directory.GetFiles(pathCookies, "*.txt");
                 foreach (string cookie in cookies)
                 {
-                    System.IO.File.Delete(cookie);
+                    try
+                    {
+                        System.IO.File.Delete(cookie);
+                    }
+                    catch (System.IO.IOException)
+                    {
+                    }
                 }
 
                 Properties.Settings.Default.AccessToken = null;

@@ -28,9 +28,10 @@ namespace VK_Songs.VKAPI {
                         + "&access_token=" + UserData.AccessToken);
             try {
                 WebRequest request = WebRequest.Create(url);
-                WebResponse response = request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                string str = reader.ReadToEnd();
+                string str;
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    str = reader.ReadToEnd();
                 if (str.IndexOf("post_id") > 0)  {
                     return true;
                 } else {

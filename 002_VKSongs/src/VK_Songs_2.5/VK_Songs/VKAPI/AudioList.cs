@@ -31,7 +31,7 @@ namespace VK_Songs.VKAPI {
             int seconds_int = Convert.ToInt32(seconds);
             if (seconds_int > (60 * 60) - 1) {
                 time = ((seconds_int / (60 * 60)).ToString("0") + ":"
-                            + ((seconds_int % (60 * 60)) / 60).ToString("0") + ":"
+                            + ((seconds_int % (60 * 60)) / 60).ToString("00") + ":"
                                 + ((seconds_int % (60 * 60)) % 60).ToString("00"));
             } else if (seconds_int > 59) {
                 int intMinytes = seconds_int / 60;

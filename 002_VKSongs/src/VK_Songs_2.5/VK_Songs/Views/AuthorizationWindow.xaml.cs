@@ -20,6 +20,11 @@ namespace VK_Songs.Views {
         }
         private void AuthorizationBrowser_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e) {
             if (VKAuthorizationBrowser.Url.ToString().IndexOf("https://oauth.vk.com/blank.html") == 0) {
+                // Доступ не разрешён: ключа в адресе нет, возвращаемся к странице авторизации
+                if (!Regex.IsMatch(VKAuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+")) {
+                    VKAuthorizationBrowser.GoBack();
+                    return;
+                }
                 // Парсим ID пользователя
                 Match UserID = Regex.Match(VKAuthorizationBrowser.Url.AbsoluteUri, @"(?<=user_id=)\d+");
                 Properties.Settings.Default.UserID = (UserID.ToString());

@@ -29,6 +29,12 @@ namespace VK_Songs.Views
 
             if (AuthorizationBrowser.Url.ToString().IndexOf("https://oauth.vk.com/blank.html") == 0)
             {
+                // Доступ не разрешён: ключа в адресе нет, вход будет предложен снова
+                if (!Regex.IsMatch(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+"))
+                {
+                    MainWindow.NavigationFrame.GoBack();
+                    return;
+                }
                 Properties.Settings.Default.UserID = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=user_id=)\d+").ToString();
                 Properties.Settings.Default.AccessToken = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=access_token=)[\da-z]+").ToString();
                 string seconds = Regex.Match(AuthorizationBrowser.Url.AbsoluteUri, @"(?<=expires_in=)\d+").ToString();

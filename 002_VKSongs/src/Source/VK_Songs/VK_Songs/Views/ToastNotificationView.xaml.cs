@@ -45,6 +45,7 @@ namespace VK_Songs.Views
 
         private void HideAnimation_Completed(object sender, EventArgs e)
         {
+            _timer.Stop();
             this.Close();
         }
     }

@@ -41,7 +41,7 @@ namespace VK_Songs.VKAPI {
         /// <returns>Список аудиозаписей</returns>
         public ObservableCollection<AudioList> AudioSearch(string Query) {
             try {
-                string url = (VKData.MethodUrl + "audio.search.xml?q=" + Query + "&sort=2&count=300" + "&v=" + VKData.APIVersion + "&access_token=" + UserData.AccessToken);
+                string url = (VKData.MethodUrl + "audio.search.xml?q=" + WebUtility.UrlEncode(Query) + "&sort=2&count=300" + "&v=" + VKData.APIVersion + "&access_token=" + UserData.AccessToken);
                 XDocument doc = XDocument.Load(url);
                 return ResponceParse(doc);
             } catch (WebException exc) {
@@ -107,9 +107,10 @@ namespace VK_Songs.VKAPI {
                 string url = (VKData.MethodUrl + "audio.add?audio_id=" + AudioID + "&owner_id=" + OwnerID +
                                                     "&v=" + VKData.APIVersion + "&access_token=" + UserData.AccessToken);
                 WebRequest request = WebRequest.Create(url);
-                WebResponse response = request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                string str = reader.ReadToEnd();
+                string str;
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    str = reader.ReadToEnd();
                 if (str.IndexOf("response") > 0) {
                     return true;
                 } else {
@@ -132,9 +133,10 @@ namespace VK_Songs.VKAPI {
                 string url = (VKData.MethodUrl + "audio.delete?audio_id=" + AudioID + "&owner_id=" + OwnerID +
                                                     "&v=" + VKData.APIVersion + "&access_token=" + UserData.AccessToken);
                 WebRequest request = WebRequest.Create(url);
-                WebResponse response = request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                string str = reader.ReadToEnd();
+                string str;
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    str = reader.ReadToEnd();
                 if (str.IndexOf("response") > 0) {
                     return true;
                 } else {
@@ -183,9 +185,10 @@ namespace VK_Songs.VKAPI {
                 string url = (VKData.MethodUrl + "audio.setBroadcast?audio=" + AudioID + "&v=" + VKData.APIVersion
                                                     + "&access_token=" + UserData.AccessToken);
                 WebRequest request = WebRequest.Create(url);
-                WebResponse response = request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                string str = reader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream())) {
+                    string str = reader.ReadToEnd();
+                }
             } catch { }
         }
 
@@ -204,7 +207,7 @@ namespace VK_Songs.VKAPI {
                                                                             string genreId, string NoSearch) {
             try {
                 string sendpostdata = ("owner_id=" + OwnerId + "&audio_id=" + AudioId
-                                           + "&artist=" + Artist + "&title=" + Title + "&text=" + Text
+                                           + "&artist=" + WebUtility.UrlEncode(Artist) + "&title=" + WebUtility.UrlEncode(Title) + "&text=" + WebUtility.UrlEncode(Text)
                                            + "&genre_id=" + genreId + "&no_search=" + NoSearch + "&v=" + VKData.APIVersion
                                            + "&access_token=" + UserData.AccessToken);
                 string result = SendPostData((VKData.MethodUrl + "audio.edit"), sendpostdata);
@@ -343,27 +346,29 @@ namespace VK_Songs.VKAPI {
             // указываем размер отправляемых данных
             wr.ContentLength = sentData.Length;
             // записываем данные в поток запроса
-            Stream sendStream = wr.GetRequestStream();
-            sendStream.Write(sentData, 0, sentData.Length);
-            sendStream.Close();
+            using (Stream sendStream = wr.GetRequestStream()) {
+                sendStream.Write(sentData, 0, sentData.Length);
+                sendStream.Close();
+            }
             // создаем ответ на запрос
-            WebResponse response = wr.GetResponse();
+            using (WebResponse response = wr.GetResponse())
             // получаем поток ответа
-            Stream stream = response.GetResponseStream();
+            using (Stream stream = response.GetResponseStream())
             // создаем поток для чтения из потока stream
-            StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8);
-            // создаем буфер и считываем из него информацию
-            char[] cbuffer = new char[256];
-            int rsize = reader.Read(cbuffer, 0, 256);
-            string html = String.Empty;
-            // в цикле, пока количество считанных символов больше 0
-            while (rsize > 0) {
-                // создаем строку, содержащую количество считанных символов
-                String sdata = new String(cbuffer, 0, rsize);
-                html = html + sdata;
-                // считываем следующий блок
-                rsize = reader.Read(cbuffer, 0, 256);
-            } return html;
+            using (StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8)) {
+                // создаем буфер и считываем из него информацию
+                char[] cbuffer = new char[256];
+                int rsize = reader.Read(cbuffer, 0, 256);
+                string html = String.Empty;
+                // в цикле, пока количество считанных символов больше 0
+                while (rsize > 0) {
+                    // создаем строку, содержащую количество считанных символов
+                    String sdata = new String(cbuffer, 0, rsize);
+                    html = html + sdata;
+                    // считываем следующий блок
+                    rsize = reader.Read(cbuffer, 0, 256);
+                } return html;
+            }
         }
     }
 }
