@@ -231,11 +231,12 @@ namespace Updater.ViewModel
                     using (ZipInputStream archive = new ZipInputStream(File.OpenRead(rootDir + updArchiveName)))
                     {
                         ZipEntry zipArchiveEntry;
+                        // Файлы архива пишутся только внутрь папки программы
+                        string rootPath = System.IO.Path.GetFullPath(rootDir) + System.IO.Path.DirectorySeparatorChar;
                         while ((zipArchiveEntry = archive.GetNextEntry()) != null)
                         {
-                            // Файлы архива пишутся только внутрь папки программы
                             string entryPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(rootDir, zipArchiveEntry.Name));
-                            if (!entryPath.StartsWith(System.IO.Path.GetFullPath(rootDir) + System.IO.Path.DirectorySeparatorChar))
+                            if (!entryPath.StartsWith(rootPath))
                             {
                                 throw new InvalidDataException(zipArchiveEntry.Name);
                             }

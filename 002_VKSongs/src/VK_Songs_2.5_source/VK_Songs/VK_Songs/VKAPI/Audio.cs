@@ -348,14 +348,13 @@ namespace VK_Songs.VKAPI {
             // записываем данные в поток запроса
             using (Stream sendStream = wr.GetRequestStream()) {
                 sendStream.Write(sentData, 0, sentData.Length);
-                sendStream.Close();
             }
             // создаем ответ на запрос
-            using (WebResponse response = wr.GetResponse())
-            // получаем поток ответа
-            using (Stream stream = response.GetResponseStream())
-            // создаем поток для чтения из потока stream
-            using (StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8)) {
+            using (WebResponse response = wr.GetResponse()) {
+                // получаем поток ответа
+                Stream stream = response.GetResponseStream();
+                // создаем поток для чтения из потока stream
+                StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8);
                 // создаем буфер и считываем из него информацию
                 char[] cbuffer = new char[256];
                 int rsize = reader.Read(cbuffer, 0, 256);
