@@ -7,7 +7,7 @@ namespace VK_Songs.VKAPI {
     using VK_Songs.Services;
 
     public class Wall {
-        public ObservableCollection<AudioList> AugioGet(string UserID) {
+        public ObservableCollection<AudioList> AudioGet(string UserID) {
             try {
                 string url = (VKData.MethodUrl + "wall.get.xml?owner_id=" + UserID
                                             + "&count=100&filter=all&access_token=" + UserData.AccessToken);
