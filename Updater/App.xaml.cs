@@ -5,8 +5,6 @@ namespace Updater
     /// <summary>
     /// Логика взаимодействия для App.xaml
     /// </summary>
-    /// 
-    using System.Windows;
     using System.Diagnostics;
     using Yandex.Metrica;
 

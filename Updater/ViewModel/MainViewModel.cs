@@ -103,10 +103,6 @@ namespace Updater.ViewModel
                             }
                         case "md5":
                             {
-                                if(item.Value == "")
-                                {
-                                    md5HashSum = string.Empty;
-                                }
                                 md5HashSum = item.Value;
                                 break;
                             }

@@ -14,7 +14,7 @@ namespace VK_Songs.Controls
 
         public object SelectedMenuItem
         {
-            get { return (object)GetValue(SelectedMenuItemProperty); }
+            get { return GetValue(SelectedMenuItemProperty); }
             set { SetValue(SelectedMenuItemProperty, value); }
         }
 

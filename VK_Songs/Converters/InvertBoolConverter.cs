@@ -7,8 +7,7 @@ namespace VK_Songs.Converters
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            bool trueFalse = (bool)value;
-            return !trueFalse;
+            return !(bool)value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -42,17 +42,13 @@ namespace VK_Songs.Views {
             }
         }
         private DateTime AddSecondsInDate(string seconds) {
-            DateTime StartTime = DateTime.Now;
-            DateTime EndTime = StartTime.AddSeconds(Convert.ToDouble(seconds));
-            return (EndTime);
+            return DateTime.Now.AddSeconds(Convert.ToDouble(seconds));
         }
         /// <summary>
         /// Закрытие главного потока приложения.
         /// </summary>
         private void Window_Closed(object sender, EventArgs e) {
-            System.Diagnostics.Process proc = new System.Diagnostics.Process();
-            proc = System.Diagnostics.Process.GetCurrentProcess();
-            proc.Kill();
+            System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
     }
 }

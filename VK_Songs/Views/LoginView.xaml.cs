@@ -46,9 +46,7 @@ namespace VK_Songs.Views
 
         private DateTime AddSecondsInDate(string seconds)
         {
-            DateTime date = DateTime.Now;
-            DateTime tempDate = date.AddSeconds(Convert.ToDouble(seconds));
-            return tempDate;
+            return DateTime.Now.AddSeconds(Convert.ToDouble(seconds));
         }
     }
 }
